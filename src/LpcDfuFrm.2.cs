@@ -841,5 +841,59 @@ namespace LPCDfu
             otpFeatureEnableCheckboxState = otpFeatureEnableCheckbox.Checked;
             updateOTPControls(otpFeatureEnableCheckboxState);
         }
+        void simOTPCheckbox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            simOTPCheckboxState = simOTPCheckbox.Checked;
+        }
+        void OTP1LockcheckBox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            OTP1LockcheckBoxState = OTP1LockcheckBox.Checked;
+        }
+        void OTP2LockcheckBox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            OTP2LockcheckBoxState = OTP2LockcheckBox.Checked;
+        }
+        void jtajDisableCheckbox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            jtajDisableCheckboxState = jtajDisableCheckbox.Checked;
+        }
+        void vendorUsbIdEnableCheckbox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            vendorUsbIdEnableCheckboxState = vendorUsbIdEnableCheckbox.Checked;
+            updateOTPControls(otpFeatureEnableCheckboxState);
+        }
+        void bootSourceEnableCheckbox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            bootSourceEnableCheckboxState = bootSourceEnableCheckbox.Checked;
+            updateOTPControls(otpFeatureEnableCheckboxState);
+        }
+        void gp21ProgEnableCheckbox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            gp21ProgEnableCheckboxState = gp21ProgEnableCheckbox.Checked;
+            updateOTPControls(otpFeatureEnableCheckboxState);
+        }
+        void gp22ProgEnableCheckbox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            gp22ProgEnableCheckboxState = gp22ProgEnableCheckbox.Checked;
+            updateOTPControls(otpFeatureEnableCheckboxState);
+        }
+        void OTPEnableAreYouSureCheckbox_CheckedChanged(object sender, System.EventArgs e)
+        {
+            progFuseChainCheckbox.Enabled = otpFeatureEnableCheckboxState && OTPEnableAreYouSureCheckbox.Checked;
+        }
+        /// <summary>
+        /// The OTP and GP file buttons each fill the text box in their Tag.
+        /// </summary>
+        void otpFileButton_Click(object sender, System.EventArgs e)
+        {
+            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+            openFileDialog1.Filter = "bin/enc/hdr files|*.bin;*.enc;*.hdr| All files (*.*)|*.*";
+            openFileDialog1.FilterIndex = 0;
+            openFileDialog1.RestoreDirectory = true;
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                ((TextBox)((Button)sender).Tag).Text = GetRelativePath(openFileDialog1.FileName);
+            }
+        }
     }
 }
