@@ -216,11 +216,11 @@ namespace LPCDfu
         private bool prog_wait_status(uint wanted, int timeout, string timeoutMessage)
         {
             DateTime start = DateTime.Now;
-            byte[] statusBuf = new byte[256];
 
             while (true)
             {
-                if (prog_get_status(statusBuf, 256) < 0)
+                // prog_get_status uploads into a buffer of its own, so no buffer is handed to it.
+                if (prog_get_status(null, 256) < 0)
                 {
                     TextWindowOutThread("Error polling status");
                     return false;
