@@ -165,9 +165,9 @@ namespace LPCDfu
             ProgHexSize[ProgStep] = "0x00008000";
             ProgParameters[ProgStep] = "0x00000000";
             ProgRegionErase[ProgStep] = false;
-            // This goes through the text box, and ExecAddrTextBox_TextChanged stores it into
-            // progExecAddr for the new step.
-            this.ExecAddrTextBox.Text = "0x00000000";
+            // Stored straight into progExecAddr: the box may already show this value, and then
+            // no change event would store it. ProgUpdate shows it in the box.
+            progExecAddr[ProgStep] = "0x00000000";
             progRadioState[ProgStep] = 0; // default none
             ProgUpdate();
         }

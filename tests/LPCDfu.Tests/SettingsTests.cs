@@ -82,6 +82,7 @@ public class SettingsTests
             Assert.Equal(9m, h.Get<NumericUpDown>("PrognumericUpDown1").Value);
 
             h.Get<NumericUpDown>("PrognumericUpDown1").Value = 1;
+            Assert.Equal("0x00000000", h.Get<TextBox>("ExecAddrTextBox").Text);
             File.WriteAllBytes("image1.bin", new byte[] { 1 });
             FormHarness.Answer(() => h.Get<Button>("button3").PerformClick(), Path.Combine(FormHarness.Dir, "image1.bin"));
             h.Get<TextBox>("ProgAlgoTextBox").Text = "algo.bin";
