@@ -85,6 +85,7 @@ namespace LPCDfu
                     };
                 }
                 this.Invoke(doStopCursor);
+                return;
             }
 
             try
@@ -99,13 +100,13 @@ namespace LPCDfu
                 this.Invoke(doCursorWait);
                 // Both files are read whole into memory. DataBuf holds the helper (algorithm) and
                 // TmpBuf holds the image that is written and then compared on read-back.
-                var br = new BinaryReader(File.Open(Link2ImageProgAlgoPath, FileMode.Open));
+                var br = new BinaryReader(File.Open(Link2ImageProgAlgoPath, FileMode.Open, FileAccess.Read));
                 algoSize = (int)br.BaseStream.Length;
                 DataBuf = new byte[br.BaseStream.Length];
                 br.Read(DataBuf, 0, (int)br.BaseStream.Length);
                 br.Close();
 
-                var br2 = new BinaryReader(File.Open(Link2ImagePath[selIndexTmp], FileMode.Open));
+                var br2 = new BinaryReader(File.Open(Link2ImagePath[selIndexTmp], FileMode.Open, FileAccess.Read));
                 imageSize = (int)br2.BaseStream.Length;
                 TmpBuf = new byte[br2.BaseStream.Length];
                 br2.Read(TmpBuf, 0, (int)br2.BaseStream.Length);
@@ -129,17 +130,20 @@ namespace LPCDfu
                         Link2ProgStatusOut("Program image size too small for checksum");
                         success = false;
                     }
-                    Link2ProgStatusOut("Inserting checksum at 32-bit offset 7 in program image");
-                    newImageChecksum[0] = 0;
-                    for (dumini = 0; dumini < 7; dumini++)
+                    else
                     {
-                        newImageChecksum[0] += BitConverter.ToInt32(TmpBuf, dumini * 4);
-                    }
-                    newImageChecksum[0] = ~newImageChecksum[0] + 1;
+                        Link2ProgStatusOut("Inserting checksum at 32-bit offset 7 in program image");
+                        newImageChecksum[0] = 0;
+                        for (dumini = 0; dumini < 7; dumini++)
+                        {
+                            newImageChecksum[0] += BitConverter.ToInt32(TmpBuf, dumini * 4);
+                        }
+                        newImageChecksum[0] = ~newImageChecksum[0] + 1;
 
-                    // Only element 0 is copied, which is 4 bytes at byte offset 28. It is stored
-                    // in the machine's byte order.
-                    Buffer.BlockCopy(newImageChecksum, 0, TmpBuf, (7 * 4), 4);
+                        // Only element 0 is copied, which is 4 bytes at byte offset 28. It is stored
+                        // in the machine's byte order.
+                        Buffer.BlockCopy(newImageChecksum, 0, TmpBuf, (7 * 4), 4);
+                    }
                 }
 
                 // TxBuffer is reused for command headers, outgoing chunks and the read-back copy.
@@ -158,7 +162,8 @@ namespace LPCDfu
                 // The erase address from the INI is parsed as hex. An empty or malformed value
                 // throws here, and the outer catch ends the run.
                 ramAddr = Convert.ToUInt32(Link2EraseADDR[selIndexTmp], 16);
-                bool inProg = success;
+                // A run that has already failed still enters the loop once, for its failure handling.
+                bool inProg = true;
 
                 // State -1 downloads the helper through the boot ROM. Skipping stage 1 assumes a
                 // helper is already running and goes straight to waiting for idle.
@@ -171,7 +176,8 @@ namespace LPCDfu
                     stepState = -1;
                 }
 
-				// The 2-second idle timeout in state 0 is measured from this moment.
+				// The 2-second idle timeout in state 0 is measured from this moment, or from the end
+				// of the helper download in state -1.
 				lastProg = DateTime.Now;
 
 				// An oversized image only raises a warning here. The run still continues.
@@ -241,6 +247,7 @@ namespace LPCDfu
                                 // for idle.
                                 System.Threading.Thread.Sleep(50);
                                 stepState++;
+                                lastProg = DateTime.Now;
                                 break;
                             case 0:
                                 if ((DateTime.Now - lastProg).TotalSeconds >= 2.0)
@@ -302,6 +309,7 @@ namespace LPCDfu
                                     transferBufSize = lastHdrFromProg.reserved;
                                     TextWindowOutThread("Program algorithm reports a " + transferBufSize.ToString() + " byte transfer buffer size");
                                     stepState++;
+                                    lastProg = DateTime.Now;
                                 }
                                 System.Threading.Thread.Sleep(10);
                                 break;
@@ -928,10 +936,7 @@ namespace LPCDfu
                     }
                 }
 
-                var br = new BinaryReader(File.Open(RAWfileTextBox.Text, FileMode.Open));
-                // The output is created before the size and header checks, so an aborted run can
-                // leave an empty .hdr file.
-                var fsout = File.Create(dstname);
+                var br = new BinaryReader(File.Open(RAWfileTextBox.Text, FileMode.Open, FileAccess.Read));
                 var DataBuf = new byte[br.BaseStream.Length];
 
                 // Check file size
@@ -939,12 +944,11 @@ namespace LPCDfu
                 {
                     TextWindowOut("Length of image exceeds 128K");
                     br.Close();
-                    fsout.Close();
                     return;
                 }
 
                 br.Read(DataBuf, 0, (int)br.BaseStream.Length);
-                if (RAWAutoVerifyCheckBox.Checked == true)
+                if ((RAWAutoVerifyCheckBox.Checked == true) && (DataBuf.Length > 0))
                 {
                     // With verify enabled, an input whose first byte already matches the header
                     // test is refused, so no second header is added.
@@ -953,7 +957,6 @@ namespace LPCDfu
                     {
                         TextWindowOut("File already has a header, aborting...");
                         br.Close();
-                        fsout.Close();
                         return;
                     }
                 }
@@ -967,7 +970,10 @@ namespace LPCDfu
                 }
                 header[2] = pcnt;
 
-                // The 16-byte header is written first, then the unchanged image.
+                // The output is created only after the size and header checks, so an aborted run
+                // leaves an existing .hdr file as it was. The 16-byte header is written first,
+                // then the unchanged image.
+                var fsout = File.Create(dstname);
                 fsout.Write(header, 0, 16);
                 fsout.Write(DataBuf, 0, (int)br.BaseStream.Length);
                 TextWindowOut("Binary with header created (" + dstname + "):");
@@ -1086,14 +1092,13 @@ namespace LPCDfu
                 {
                     userVendorIdTextbox.Text = "0x1FC9";
                 }
-                // An empty boot source selects the first entry. A non-numeric value throws, and
-                // the empty catch then skips the fields loaded after it.
+                // An empty or non-numeric boot source selects the first entry.
                 if(string.IsNullOrEmpty(SecIni.IniReadValue("OTP Programming", "bootSource")))
                 {
                     bootSoourceCombobox.SelectedIndex = 0;
                 }
                 else
-                   bootSoourceCombobox.SelectedIndex = Convert.ToInt32(SecIni.IniReadValue("OTP Programming", "bootSource"));
+                   bootSoourceCombobox.SelectedIndex = SecIni.StringToInt(SecIni.IniReadValue("OTP Programming", "bootSource"));
 
                 otp1FileTextBox.Text = SecIni.IniReadValue("OTP Programming", "otp1FilePath");
                 otp2FileTextBox.Text = SecIni.IniReadValue("OTP Programming", "otp21FilePath");

@@ -44,7 +44,7 @@ namespace LPCDfu
                 // every per-step array with it.
                 if (ProgMaxSteps > 0)
                 {
-                    ProgStep = Convert.ToInt32(SecIni.IniReadValue("PROG Mode", "ProgStep"));
+                    ProgStep = SecIni.StringToInt(SecIni.IniReadValue("PROG Mode", "ProgStep"));
                     for (int i = 0; i < ProgMaxSteps; i++)
                     {
                         // Keys take the step index as a suffix, from 0 to ProgMaxSteps-1. Each key
@@ -165,6 +165,9 @@ namespace LPCDfu
             ProgHexSize[ProgStep] = "0x00008000";
             ProgParameters[ProgStep] = "0x00000000";
             ProgRegionErase[ProgStep] = false;
+            ProgDeviceErase[ProgStep] = false;
+            ProgImageGenCksum[ProgStep] = false;
+            ProgverifyImage[ProgStep] = false;
             // Stored straight into progExecAddr: the box may already show this value, and then
             // no change event would store it. ProgUpdate shows it in the box.
             progExecAddr[ProgStep] = "0x00000000";
@@ -487,7 +490,7 @@ namespace LPCDfu
             }
             progfile.Close();
 
-            TextWindowOut("output.log and program.log files save in folder " + System.Windows.Forms.Application.StartupPath);
+            TextWindowOut("output.log and program.log files save in folder " + Directory.GetCurrentDirectory());
         }
 
         void locateINIFileToolStripMenuItem_Click_1(object sender, System.EventArgs e)

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using LPCDevice;
 using Xunit;
@@ -101,6 +102,44 @@ public class Link2Tests
             // The board is found again and can be started again; nothing restarts by itself.
             Assert.True(FormHarness.PumpUntil(() => h.Get<Button>("Link2ProgStartButton").Enabled));
             Assert.Equal(Color.Red, h.Get<Label>("Step3Lamp").BackColor);
+        }
+    }
+
+    [Fact]
+    public void ABoardSlowToRestartWithTheAlgorithmIsProgrammed()
+    {
+        using (var h = new FormHarness(Link2Ini()))
+        {
+            // The board is gone for 2.5 s once it starts the algorithm, then found again.
+            SimulatedBoard board = DFUDevice.Board;
+            new Thread(() =>
+            {
+                SpinWait.SpinUntil(() => !board.InBootRom);
+                board.Attached = false;
+                Thread.Sleep(2500);
+                board.Attached = true;
+            }) { IsBackground = true }.Start();
+            Program(h, 1);
+            Assert.True(FormHarness.PumpUntil(() => !board.Attached));
+            Assert.True(Succeeds(h));
+        }
+    }
+
+    [Fact]
+    public void AStartWithNoImageShowsOneError()
+    {
+        using (var h = new FormHarness(Link2Ini("Link2ImageCount = 0")))
+        {
+            Assert.True(FormHarness.PumpUntil(() => h.Get<Button>("Link2ProgStartButton").Enabled));
+            var dialogs = FormHarness.Answer(() =>
+            {
+                h.Get<Button>("Link2ProgStartButton").PerformClick();
+                FormHarness.PumpUntil(() => h.Get<bool>("DFUThreadOn"), 2000);
+                FormHarness.PumpUntil(() => !h.Get<bool>("DFUThreadOn"));
+                FormHarness.Pump(1500);
+            });
+            Assert.Single(dialogs);
+            Assert.Equal(0xFF, DFUDevice.Board.Flash[0]);
         }
     }
 

@@ -58,7 +58,7 @@ public class SettingsTests
             File.Delete("raw.bin.hdr.hdr");
             h.Get<Button>("GenBinFileHeaderbutton").PerformClick();
             Assert.Contains("File already has a header, aborting...", h.Log());
-            Assert.Equal(0, new FileInfo("raw.bin.hdr.hdr").Length);
+            Assert.False(File.Exists("raw.bin.hdr.hdr"));
 
             h.Restart();
             Assert.Equal("raw.bin.hdr", h.Get<TextBox>("RAWfileTextBox").Text);
@@ -131,11 +131,17 @@ public class SettingsTests
             Assert.True(h.Get<RadioButton>("ProgExecRadio").Checked);
             Assert.Equal("0x1A000100", h.Get<TextBox>("ExecAddrTextBox").Text);
 
-            // Clearing at step 0 removes every step.
+            // Clearing at step 0 removes every step; new steps keep none of their options.
             h.Get<NumericUpDown>("PrognumericUpDown1").Value = 0;
+            h.Get<RadioButton>("ProgEraseDeviceRadio").Checked = true;
             h.Get<Button>("ProgClearSteps").PerformClick();
             Assert.Equal(0, h.Get<int>("ProgMaxSteps"));
             Assert.False(h.Get<Button>("button2").Enabled);
+            h.Get<Button>("ProgAddStepButton").PerformClick();
+            Assert.True(h.Get<RadioButton>("progNoEraseRadio").Checked);
+            h.Get<Button>("ProgAddStepButton").PerformClick();
+            Assert.False(h.Get<CheckBox>("ProgInsertCheckSum").Checked);
+            Assert.False(h.Get<CheckBox>("verifyCheckbox").Checked);
         }
     }
 
