@@ -31,8 +31,8 @@ namespace LPCDfu
             this.components = new System.ComponentModel.Container();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
-            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
-            this.toolStripStatusLabel2 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.ModeStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
+            this.SpeedStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
             this.timer1 = new System.Windows.Forms.Timer(this.components);
@@ -53,39 +53,39 @@ namespace LPCDfu
             this.toolStripMenuItemRestore = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemLPCware = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemShutdown = new System.Windows.Forms.ToolStripMenuItem();
-            this.OTP = new System.Windows.Forms.TabControl();
+            this.ModeTabControl = new System.Windows.Forms.TabControl();
             this.HDR = new System.Windows.Forms.TabPage();
             this.PROG = new System.Windows.Forms.TabPage();
             this.SETTINGS = new System.Windows.Forms.TabPage();
             this.label1 = new System.Windows.Forms.Label();
             this.RAWfileTextBox = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.RAWfileBrowseButton = new System.Windows.Forms.Button();
             this.RAWAutoGenHeaderCheckBox = new System.Windows.Forms.CheckBox();
             this.RAWAutoVerifyCheckBox = new System.Windows.Forms.CheckBox();
             this.RAWAutoDFUBootCheckBox = new System.Windows.Forms.CheckBox();
             this.GenBinFileHeaderbutton = new System.Windows.Forms.Button();
             this.label2 = new System.Windows.Forms.Label();
-            this.PrognumericUpDown1 = new System.Windows.Forms.NumericUpDown();
+            this.ProgStepUpDown = new System.Windows.Forms.NumericUpDown();
             this.ProgAddStepButton = new System.Windows.Forms.Button();
             this.ProgClearSteps = new System.Windows.Forms.Button();
             this.checkBoxReadState = new System.Windows.Forms.CheckBox();
             this.label3 = new System.Windows.Forms.Label();
             this.ProgAlgoTextBox = new System.Windows.Forms.TextBox();
-            this.button2 = new System.Windows.Forms.Button();
+            this.ProgAlgoBrowseButton = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
             this.ProgFileTextBox = new System.Windows.Forms.TextBox();
-            this.button3 = new System.Windows.Forms.Button();
+            this.ProgFileBrowseButton = new System.Windows.Forms.Button();
             this.label5 = new System.Windows.Forms.Label();
             this.ProgOffsetTextBox = new System.Windows.Forms.TextBox();
             this.label6 = new System.Windows.Forms.Label();
             this.ProgSizeTextBox = new System.Windows.Forms.TextBox();
             this.label7 = new System.Windows.Forms.Label();
             this.ParamSizeTextBox = new System.Windows.Forms.TextBox();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.ProgEraseGroupBox = new System.Windows.Forms.GroupBox();
             this.progNoEraseRadio = new System.Windows.Forms.RadioButton();
             this.progRegionEraseRadio = new System.Windows.Forms.RadioButton();
             this.ProgEraseDeviceRadio = new System.Windows.Forms.RadioButton();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.ProgActionGroupBox = new System.Windows.Forms.GroupBox();
             this.progNothingRadio = new System.Windows.Forms.RadioButton();
             this.progResetRadio = new System.Windows.Forms.RadioButton();
             this.ProgExecRadio = new System.Windows.Forms.RadioButton();
@@ -122,9 +122,9 @@ namespace LPCDfu
             this.userProductIdTextbox = new System.Windows.Forms.TextBox();
             this.bootSourceEnableCheckbox = new System.Windows.Forms.CheckBox();
             this.bootSourceGroup = new System.Windows.Forms.GroupBox();
-            this.SelBootSOurceText = new System.Windows.Forms.Label();
-            this.bootSoourceCombobox = new System.Windows.Forms.ComboBox();
-            this.jtajDisableCheckbox = new System.Windows.Forms.CheckBox();
+            this.SelBootSourceText = new System.Windows.Forms.Label();
+            this.bootSourceCombobox = new System.Windows.Forms.ComboBox();
+            this.jtagDisableCheckbox = new System.Windows.Forms.CheckBox();
             this.gp21ProgEnableCheckbox = new System.Windows.Forms.CheckBox();
             this.gp21ProgEnableText = new System.Windows.Forms.Label();
             this.gp21ProgEnableTextFileBox = new System.Windows.Forms.TextBox();
@@ -139,8 +139,8 @@ namespace LPCDfu
             this.ClearTextButton = new System.Windows.Forms.Button();
             this.CloseButton = new System.Windows.Forms.Button();
             this.ProgramProgressBar = new System.Windows.Forms.ProgressBar();
-            this.tabControl2 = new System.Windows.Forms.TabControl();
-            this.tabPage1 = new System.Windows.Forms.TabPage();
+            this.LogTabControl = new System.Windows.Forms.TabControl();
+            this.OutputTabPage = new System.Windows.Forms.TabPage();
             this.lstResults = new System.Windows.Forms.ListBox();
             this.progStatusText = new System.Windows.Forms.ListBox();
             this.LinkStep1Panel = new System.Windows.Forms.Panel();
@@ -153,7 +153,7 @@ namespace LPCDfu
             this.Link2ProgSelBox = new System.Windows.Forms.ComboBox();
             this.Link2ProgStartButton = new System.Windows.Forms.Button();
             this.Link2ProgSelDesc = new System.Windows.Forms.RichTextBox();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.Link2PictureBox = new System.Windows.Forms.PictureBox();
             this.LinkStep3Panel = new System.Windows.Forms.Panel();
             this.Step3Lamp = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -161,16 +161,16 @@ namespace LPCDfu
             this.fileToolStripMenuItem.Text = "File";
             this.loadToolStripMenuItem.Name = "loadToolStripMenuItem";
             this.loadToolStripMenuItem.Text = "Load INI file...";
-            this.loadToolStripMenuItem.Click += new System.EventHandler(this.loadToolStripMenuItem_Click_1);
+            this.loadToolStripMenuItem.Click += new System.EventHandler(this.loadToolStripMenuItem_Click);
             this.locateINIFileToolStripMenuItem.Name = "locateINIFileToolStripMenuItem";
             this.locateINIFileToolStripMenuItem.Text = "Locate INI file";
-            this.locateINIFileToolStripMenuItem.Click += new System.EventHandler(this.locateINIFileToolStripMenuItem_Click_1);
+            this.locateINIFileToolStripMenuItem.Click += new System.EventHandler(this.locateINIFileToolStripMenuItem_Click);
             this.saveLogsToFilesToolStripMenuItem.Name = "saveLogsToFilesToolStripMenuItem";
             this.saveLogsToFilesToolStripMenuItem.Text = "Save logs to files";
             this.saveLogsToFilesToolStripMenuItem.Click += new System.EventHandler(this.saveLogsToFilesToolStripMenuItem_Click);
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "Exit";
-            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click_1);
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             this.optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
             this.optionsToolStripMenuItem.Text = "Options";
             this.operatingModeToolStripMenuItem.Name = "operatingModeToolStripMenuItem";
@@ -212,10 +212,10 @@ namespace LPCDfu
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.fileToolStripMenuItem, this.optionsToolStripMenuItem, this.helpToolStripMenuItem });
             this.menuStrip1.Name = "menuStrip1";
             // statusStrip1
-            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripStatusLabel1, this.toolStripStatusLabel2 });
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.ModeStatusLabel, this.SpeedStatusLabel });
             this.statusStrip1.Name = "statusStrip1";
-            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
-            this.toolStripStatusLabel2.Name = "toolStripStatusLabel2";
+            this.ModeStatusLabel.Name = "ModeStatusLabel";
+            this.SpeedStatusLabel.Name = "SpeedStatusLabel";
             // contextMenuStrip1 (the tray icon's menu)
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripMenuItemRestore, this.toolStripMenuItemLPCware, this.toolStripMenuItemShutdown });
             this.contextMenuStrip1.Name = "contextMenuStrip1";
@@ -229,26 +229,26 @@ namespace LPCDfu
             this.timer1.Enabled = true;
             this.timer1.Interval = 500;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
-            // OTP
-            this.OTP.Location = new System.Drawing.Point(8, 32);
-            this.OTP.Name = "OTP";
-            this.OTP.Size = new System.Drawing.Size(730, 340);
-            this.OTP.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectIndexChanged);
+            // ModeTabControl
+            this.ModeTabControl.Location = new System.Drawing.Point(8, 32);
+            this.ModeTabControl.Name = "ModeTabControl";
+            this.ModeTabControl.Size = new System.Drawing.Size(730, 340);
+            this.ModeTabControl.SelectedIndexChanged += new System.EventHandler(this.ModeTabControl_SelectedIndexChanged);
             // HDR
             this.HDR.Name = "HDR";
             this.HDR.Text = "HDR/RAW";
             this.HDR.UseVisualStyleBackColor = true;
-            this.OTP.Controls.Add(this.HDR);
+            this.ModeTabControl.Controls.Add(this.HDR);
             // PROG
             this.PROG.Name = "PROG";
             this.PROG.Text = "PROG";
             this.PROG.UseVisualStyleBackColor = true;
-            this.OTP.Controls.Add(this.PROG);
+            this.ModeTabControl.Controls.Add(this.PROG);
             // SETTINGS
             this.SETTINGS.Name = "SETTINGS";
             this.SETTINGS.Text = "Settings";
             this.SETTINGS.UseVisualStyleBackColor = true;
-            this.OTP.Controls.Add(this.SETTINGS);
+            this.ModeTabControl.Controls.Add(this.SETTINGS);
             // label1
             this.label1.Location = new System.Drawing.Point(10, 15);
             this.label1.Name = "label1";
@@ -261,13 +261,13 @@ namespace LPCDfu
             this.RAWfileTextBox.Size = new System.Drawing.Size(560, 20);
             this.RAWfileTextBox.TextChanged += new System.EventHandler(this.RAWfileTextBox_TextChanged);
             this.HDR.Controls.Add(this.RAWfileTextBox);
-            // button1
-            this.button1.Location = new System.Drawing.Point(580, 33);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(90, 24);
-            this.button1.Text = "Browse...";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
-            this.HDR.Controls.Add(this.button1);
+            // RAWfileBrowseButton
+            this.RAWfileBrowseButton.Location = new System.Drawing.Point(580, 33);
+            this.RAWfileBrowseButton.Name = "RAWfileBrowseButton";
+            this.RAWfileBrowseButton.Size = new System.Drawing.Size(90, 24);
+            this.RAWfileBrowseButton.Text = "Browse...";
+            this.RAWfileBrowseButton.Click += new System.EventHandler(this.RAWfileBrowseButton_Click);
+            this.HDR.Controls.Add(this.RAWfileBrowseButton);
             // RAWAutoGenHeaderCheckBox
             this.RAWAutoGenHeaderCheckBox.Location = new System.Drawing.Point(10, 70);
             this.RAWAutoGenHeaderCheckBox.Name = "RAWAutoGenHeaderCheckBox";
@@ -302,19 +302,19 @@ namespace LPCDfu
             this.label2.Text = "Step";
             this.label2.AutoSize = true;
             this.PROG.Controls.Add(this.label2);
-            // PrognumericUpDown1
-            this.PrognumericUpDown1.Location = new System.Drawing.Point(50, 10);
-            this.PrognumericUpDown1.Name = "PrognumericUpDown1";
-            this.PrognumericUpDown1.Size = new System.Drawing.Size(50, 20);
-            this.PrognumericUpDown1.Maximum = new decimal(new int[] { 9, 0, 0, 0 });
-            this.PrognumericUpDown1.ValueChanged += new System.EventHandler(this.PrognumericUpDown1_ValueChanged);
-            this.PROG.Controls.Add(this.PrognumericUpDown1);
+            // ProgStepUpDown
+            this.ProgStepUpDown.Location = new System.Drawing.Point(50, 10);
+            this.ProgStepUpDown.Name = "ProgStepUpDown";
+            this.ProgStepUpDown.Size = new System.Drawing.Size(50, 20);
+            this.ProgStepUpDown.Maximum = new decimal(new int[] { 9, 0, 0, 0 });
+            this.ProgStepUpDown.ValueChanged += new System.EventHandler(this.ProgStepUpDown_ValueChanged);
+            this.PROG.Controls.Add(this.ProgStepUpDown);
             // ProgAddStepButton
             this.ProgAddStepButton.Location = new System.Drawing.Point(110, 8);
             this.ProgAddStepButton.Name = "ProgAddStepButton";
             this.ProgAddStepButton.Size = new System.Drawing.Size(90, 24);
             this.ProgAddStepButton.Text = "Add step";
-            this.ProgAddStepButton.Click += new System.EventHandler(this.button3_Click);
+            this.ProgAddStepButton.Click += new System.EventHandler(this.ProgAddStepButton_Click);
             this.PROG.Controls.Add(this.ProgAddStepButton);
             // ProgClearSteps
             this.ProgClearSteps.Location = new System.Drawing.Point(210, 8);
@@ -342,13 +342,13 @@ namespace LPCDfu
             this.ProgAlgoTextBox.Size = new System.Drawing.Size(520, 20);
             this.ProgAlgoTextBox.TextChanged += new System.EventHandler(this.ProgAlgoTextBox_TextChanged);
             this.PROG.Controls.Add(this.ProgAlgoTextBox);
-            // button2
-            this.button2.Location = new System.Drawing.Point(620, 40);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(40, 24);
-            this.button2.Text = "...";
-            this.button2.Click += new System.EventHandler(this.button2_Click);
-            this.PROG.Controls.Add(this.button2);
+            // ProgAlgoBrowseButton
+            this.ProgAlgoBrowseButton.Location = new System.Drawing.Point(620, 40);
+            this.ProgAlgoBrowseButton.Name = "ProgAlgoBrowseButton";
+            this.ProgAlgoBrowseButton.Size = new System.Drawing.Size(40, 24);
+            this.ProgAlgoBrowseButton.Text = "...";
+            this.ProgAlgoBrowseButton.Click += new System.EventHandler(this.ProgAlgoBrowseButton_Click);
+            this.PROG.Controls.Add(this.ProgAlgoBrowseButton);
             // label4
             this.label4.Location = new System.Drawing.Point(10, 75);
             this.label4.Name = "label4";
@@ -361,13 +361,13 @@ namespace LPCDfu
             this.ProgFileTextBox.Size = new System.Drawing.Size(520, 20);
             this.ProgFileTextBox.TextChanged += new System.EventHandler(this.ProgFileTextBox_TextChanged);
             this.PROG.Controls.Add(this.ProgFileTextBox);
-            // button3
-            this.button3.Location = new System.Drawing.Point(620, 70);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(40, 24);
-            this.button3.Text = "...";
-            this.button3.Click += new System.EventHandler(this.button3_Click_1);
-            this.PROG.Controls.Add(this.button3);
+            // ProgFileBrowseButton
+            this.ProgFileBrowseButton.Location = new System.Drawing.Point(620, 70);
+            this.ProgFileBrowseButton.Name = "ProgFileBrowseButton";
+            this.ProgFileBrowseButton.Size = new System.Drawing.Size(40, 24);
+            this.ProgFileBrowseButton.Text = "...";
+            this.ProgFileBrowseButton.Click += new System.EventHandler(this.ProgFileBrowseButton_Click);
+            this.PROG.Controls.Add(this.ProgFileBrowseButton);
             // label5
             this.label5.Location = new System.Drawing.Point(10, 105);
             this.label5.Name = "label5";
@@ -404,66 +404,66 @@ namespace LPCDfu
             this.ParamSizeTextBox.Size = new System.Drawing.Size(100, 20);
             this.ParamSizeTextBox.TextChanged += new System.EventHandler(this.ParamSizeTextBox_TextChanged);
             this.PROG.Controls.Add(this.ParamSizeTextBox);
-            // groupBox1
-            this.groupBox1.Location = new System.Drawing.Point(10, 135);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(200, 100);
-            this.groupBox1.Text = "Erase";
-            this.PROG.Controls.Add(this.groupBox1);
+            // ProgEraseGroupBox
+            this.ProgEraseGroupBox.Location = new System.Drawing.Point(10, 135);
+            this.ProgEraseGroupBox.Name = "ProgEraseGroupBox";
+            this.ProgEraseGroupBox.Size = new System.Drawing.Size(200, 100);
+            this.ProgEraseGroupBox.Text = "Erase";
+            this.PROG.Controls.Add(this.ProgEraseGroupBox);
             // progNoEraseRadio
             this.progNoEraseRadio.Location = new System.Drawing.Point(10, 20);
             this.progNoEraseRadio.Name = "progNoEraseRadio";
             this.progNoEraseRadio.Text = "None";
             this.progNoEraseRadio.AutoSize = true;
             this.progNoEraseRadio.CheckedChanged += new System.EventHandler(this.progNoEraseRadio_CheckedChanged);
-            this.groupBox1.Controls.Add(this.progNoEraseRadio);
+            this.ProgEraseGroupBox.Controls.Add(this.progNoEraseRadio);
             // progRegionEraseRadio
             this.progRegionEraseRadio.Location = new System.Drawing.Point(10, 45);
             this.progRegionEraseRadio.Name = "progRegionEraseRadio";
             this.progRegionEraseRadio.Text = "Region";
             this.progRegionEraseRadio.AutoSize = true;
             this.progRegionEraseRadio.CheckedChanged += new System.EventHandler(this.progRegionEraseRadio_CheckedChanged);
-            this.groupBox1.Controls.Add(this.progRegionEraseRadio);
+            this.ProgEraseGroupBox.Controls.Add(this.progRegionEraseRadio);
             // ProgEraseDeviceRadio
             this.ProgEraseDeviceRadio.Location = new System.Drawing.Point(10, 70);
             this.ProgEraseDeviceRadio.Name = "ProgEraseDeviceRadio";
             this.ProgEraseDeviceRadio.Text = "Device";
             this.ProgEraseDeviceRadio.AutoSize = true;
             this.ProgEraseDeviceRadio.CheckedChanged += new System.EventHandler(this.ProgEraseDeviceRadio_CheckedChanged);
-            this.groupBox1.Controls.Add(this.ProgEraseDeviceRadio);
-            // groupBox2
-            this.groupBox2.Location = new System.Drawing.Point(220, 135);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(260, 100);
-            this.groupBox2.Text = "After programming";
-            this.PROG.Controls.Add(this.groupBox2);
+            this.ProgEraseGroupBox.Controls.Add(this.ProgEraseDeviceRadio);
+            // ProgActionGroupBox
+            this.ProgActionGroupBox.Location = new System.Drawing.Point(220, 135);
+            this.ProgActionGroupBox.Name = "ProgActionGroupBox";
+            this.ProgActionGroupBox.Size = new System.Drawing.Size(260, 100);
+            this.ProgActionGroupBox.Text = "After programming";
+            this.PROG.Controls.Add(this.ProgActionGroupBox);
             // progNothingRadio
             this.progNothingRadio.Location = new System.Drawing.Point(10, 20);
             this.progNothingRadio.Name = "progNothingRadio";
             this.progNothingRadio.Text = "Nothing";
             this.progNothingRadio.AutoSize = true;
             this.progNothingRadio.CheckedChanged += new System.EventHandler(this.progNothingRadio_CheckedChanged);
-            this.groupBox2.Controls.Add(this.progNothingRadio);
+            this.ProgActionGroupBox.Controls.Add(this.progNothingRadio);
             // progResetRadio
             this.progResetRadio.Location = new System.Drawing.Point(10, 45);
             this.progResetRadio.Name = "progResetRadio";
             this.progResetRadio.Text = "Reset";
             this.progResetRadio.AutoSize = true;
             this.progResetRadio.CheckedChanged += new System.EventHandler(this.progResetRadio_CheckedChanged);
-            this.groupBox2.Controls.Add(this.progResetRadio);
+            this.ProgActionGroupBox.Controls.Add(this.progResetRadio);
             // ProgExecRadio
             this.ProgExecRadio.Location = new System.Drawing.Point(10, 70);
             this.ProgExecRadio.Name = "ProgExecRadio";
             this.ProgExecRadio.Text = "Execute at";
             this.ProgExecRadio.AutoSize = true;
             this.ProgExecRadio.CheckedChanged += new System.EventHandler(this.ProgExecRadio_CheckedChanged);
-            this.groupBox2.Controls.Add(this.ProgExecRadio);
+            this.ProgActionGroupBox.Controls.Add(this.ProgExecRadio);
             // ExecAddrTextBox
             this.ExecAddrTextBox.Location = new System.Drawing.Point(110, 69);
             this.ExecAddrTextBox.Name = "ExecAddrTextBox";
             this.ExecAddrTextBox.Size = new System.Drawing.Size(120, 20);
             this.ExecAddrTextBox.TextChanged += new System.EventHandler(this.ExecAddrTextBox_TextChanged);
-            this.groupBox2.Controls.Add(this.ExecAddrTextBox);
+            this.ProgActionGroupBox.Controls.Add(this.ExecAddrTextBox);
             // ProgInsertCheckSum
             this.ProgInsertCheckSum.Location = new System.Drawing.Point(495, 140);
             this.ProgInsertCheckSum.Name = "ProgInsertCheckSum";
@@ -490,7 +490,7 @@ namespace LPCDfu
             this.ProgAutoStart.Name = "ProgAutoStart";
             this.ProgAutoStart.Text = "Auto start when a board is found";
             this.ProgAutoStart.AutoSize = true;
-            this.ProgAutoStart.CheckedChanged += new System.EventHandler(this.ProgAutoStart_CheckedChanged_1);
+            this.ProgAutoStart.CheckedChanged += new System.EventHandler(this.ProgAutoStart_CheckedChanged);
             this.PROG.Controls.Add(this.ProgAutoStart);
             // label8
             this.label8.Location = new System.Drawing.Point(10, 252);
@@ -676,26 +676,26 @@ namespace LPCDfu
             this.bootSourceGroup.Size = new System.Drawing.Size(250, 55);
             this.bootSourceGroup.Text = "Boot source";
             this.SETTINGS.Controls.Add(this.bootSourceGroup);
-            // SelBootSOurceText
-            this.SelBootSOurceText.Location = new System.Drawing.Point(8, 24);
-            this.SelBootSOurceText.Name = "SelBootSOurceText";
-            this.SelBootSOurceText.Text = "Boot from";
-            this.SelBootSOurceText.AutoSize = true;
-            this.bootSourceGroup.Controls.Add(this.SelBootSOurceText);
-            // bootSoourceCombobox
-            this.bootSoourceCombobox.Location = new System.Drawing.Point(80, 21);
-            this.bootSoourceCombobox.Name = "bootSoourceCombobox";
-            this.bootSoourceCombobox.Size = new System.Drawing.Size(160, 21);
-            this.bootSoourceCombobox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.bootSoourceCombobox.Items.AddRange(new object[] { "Pins", "USART0", "SPIFI", "EMC 8-bit", "EMC 16-bit", "EMC 32-bit", "USB0", "USB1", "SPI (SSP0)", "USART3" });
-            this.bootSourceGroup.Controls.Add(this.bootSoourceCombobox);
-            // jtajDisableCheckbox
-            this.jtajDisableCheckbox.Location = new System.Drawing.Point(600, 150);
-            this.jtajDisableCheckbox.Name = "jtajDisableCheckbox";
-            this.jtajDisableCheckbox.Text = "Disable JTAG";
-            this.jtajDisableCheckbox.AutoSize = true;
-            this.jtajDisableCheckbox.CheckedChanged += new System.EventHandler(this.jtajDisableCheckbox_CheckedChanged);
-            this.SETTINGS.Controls.Add(this.jtajDisableCheckbox);
+            // SelBootSourceText
+            this.SelBootSourceText.Location = new System.Drawing.Point(8, 24);
+            this.SelBootSourceText.Name = "SelBootSourceText";
+            this.SelBootSourceText.Text = "Boot from";
+            this.SelBootSourceText.AutoSize = true;
+            this.bootSourceGroup.Controls.Add(this.SelBootSourceText);
+            // bootSourceCombobox
+            this.bootSourceCombobox.Location = new System.Drawing.Point(80, 21);
+            this.bootSourceCombobox.Name = "bootSourceCombobox";
+            this.bootSourceCombobox.Size = new System.Drawing.Size(160, 21);
+            this.bootSourceCombobox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.bootSourceCombobox.Items.AddRange(new object[] { "Pins", "USART0", "SPIFI", "EMC 8-bit", "EMC 16-bit", "EMC 32-bit", "USB0", "USB1", "SPI (SSP0)", "USART3" });
+            this.bootSourceGroup.Controls.Add(this.bootSourceCombobox);
+            // jtagDisableCheckbox
+            this.jtagDisableCheckbox.Location = new System.Drawing.Point(600, 150);
+            this.jtagDisableCheckbox.Name = "jtagDisableCheckbox";
+            this.jtagDisableCheckbox.Text = "Disable JTAG";
+            this.jtagDisableCheckbox.AutoSize = true;
+            this.jtagDisableCheckbox.CheckedChanged += new System.EventHandler(this.jtagDisableCheckbox_CheckedChanged);
+            this.SETTINGS.Controls.Add(this.jtagDisableCheckbox);
             // gp21ProgEnableCheckbox
             this.gp21ProgEnableCheckbox.Location = new System.Drawing.Point(10, 235);
             this.gp21ProgEnableCheckbox.Name = "gp21ProgEnableCheckbox";
@@ -785,20 +785,20 @@ namespace LPCDfu
             this.ProgramProgressBar.Name = "ProgramProgressBar";
             this.ProgramProgressBar.Size = new System.Drawing.Size(100, 20);
             this.ProgramProgressBar.Click += new System.EventHandler(this.ProgramProgressBar_Click);
-            // tabControl2
-            this.tabControl2.Location = new System.Drawing.Point(8, 378);
-            this.tabControl2.Name = "tabControl2";
-            this.tabControl2.Size = new System.Drawing.Size(840, 150);
-            // tabPage1
-            this.tabPage1.Name = "tabPage1";
-            this.tabPage1.Text = "Output";
-            this.tabPage1.UseVisualStyleBackColor = true;
-            this.tabControl2.Controls.Add(this.tabPage1);
+            // LogTabControl
+            this.LogTabControl.Location = new System.Drawing.Point(8, 378);
+            this.LogTabControl.Name = "LogTabControl";
+            this.LogTabControl.Size = new System.Drawing.Size(840, 150);
+            // OutputTabPage
+            this.OutputTabPage.Name = "OutputTabPage";
+            this.OutputTabPage.Text = "Output";
+            this.OutputTabPage.UseVisualStyleBackColor = true;
+            this.LogTabControl.Controls.Add(this.OutputTabPage);
             // lstResults
             this.lstResults.Name = "lstResults";
             this.lstResults.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lstResults.HorizontalScrollbar = true;
-            this.tabPage1.Controls.Add(this.lstResults);
+            this.OutputTabPage.Controls.Add(this.lstResults);
             // progStatusText
             this.progStatusText.Location = new System.Drawing.Point(8, 532);
             this.progStatusText.Name = "progStatusText";
@@ -869,12 +869,12 @@ namespace LPCDfu
             this.Link2ProgSelDesc.Size = new System.Drawing.Size(450, 210);
             this.Link2ProgSelDesc.ReadOnly = true;
             this.LinkStep2Panel.Controls.Add(this.Link2ProgSelDesc);
-            // pictureBox1
-            this.pictureBox1.Location = new System.Drawing.Point(468, 58);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(250, 210);
-            this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-            this.LinkStep2Panel.Controls.Add(this.pictureBox1);
+            // Link2PictureBox
+            this.Link2PictureBox.Location = new System.Drawing.Point(468, 58);
+            this.Link2PictureBox.Name = "Link2PictureBox";
+            this.Link2PictureBox.Size = new System.Drawing.Size(250, 210);
+            this.Link2PictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.LinkStep2Panel.Controls.Add(this.Link2PictureBox);
             // LinkStep3Panel
             this.LinkStep3Panel.Location = new System.Drawing.Point(8, 378);
             this.LinkStep3Panel.Name = "LinkStep3Panel";
@@ -889,12 +889,12 @@ namespace LPCDfu
             this.LinkStep3Panel.Controls.Add(this.Step3Lamp);
             // LPCDfuFrm
             this.ClientSize = new System.Drawing.Size(860, 660);
-            this.Controls.Add(this.OTP);
+            this.Controls.Add(this.ModeTabControl);
             this.Controls.Add(this.DownloadButton);
             this.Controls.Add(this.ClearTextButton);
             this.Controls.Add(this.CloseButton);
             this.Controls.Add(this.ProgramProgressBar);
-            this.Controls.Add(this.tabControl2);
+            this.Controls.Add(this.LogTabControl);
             this.Controls.Add(this.progStatusText);
             this.Controls.Add(this.LinkStep1Panel);
             this.Controls.Add(this.LinkStep2Panel);
@@ -914,8 +914,8 @@ namespace LPCDfu
 
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.StatusStrip statusStrip1;
-        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
-        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel2;
+        private System.Windows.Forms.ToolStripStatusLabel ModeStatusLabel;
+        private System.Windows.Forms.ToolStripStatusLabel SpeedStatusLabel;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.NotifyIcon notifyIcon1;
         private System.Windows.Forms.Timer timer1;
@@ -936,39 +936,39 @@ namespace LPCDfu
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemRestore;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemLPCware;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemShutdown;
-        private System.Windows.Forms.TabControl OTP;
+        private System.Windows.Forms.TabControl ModeTabControl;
         private System.Windows.Forms.TabPage HDR;
         private System.Windows.Forms.TabPage PROG;
         private System.Windows.Forms.TabPage SETTINGS;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox RAWfileTextBox;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button RAWfileBrowseButton;
         private System.Windows.Forms.CheckBox RAWAutoGenHeaderCheckBox;
         private System.Windows.Forms.CheckBox RAWAutoVerifyCheckBox;
         private System.Windows.Forms.CheckBox RAWAutoDFUBootCheckBox;
         private System.Windows.Forms.Button GenBinFileHeaderbutton;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.NumericUpDown PrognumericUpDown1;
+        private System.Windows.Forms.NumericUpDown ProgStepUpDown;
         private System.Windows.Forms.Button ProgAddStepButton;
         private System.Windows.Forms.Button ProgClearSteps;
         private System.Windows.Forms.CheckBox checkBoxReadState;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox ProgAlgoTextBox;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button ProgAlgoBrowseButton;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.TextBox ProgFileTextBox;
-        private System.Windows.Forms.Button button3;
+        private System.Windows.Forms.Button ProgFileBrowseButton;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.TextBox ProgOffsetTextBox;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.TextBox ProgSizeTextBox;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.TextBox ParamSizeTextBox;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox ProgEraseGroupBox;
         private System.Windows.Forms.RadioButton progNoEraseRadio;
         private System.Windows.Forms.RadioButton progRegionEraseRadio;
         private System.Windows.Forms.RadioButton ProgEraseDeviceRadio;
-        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.GroupBox ProgActionGroupBox;
         private System.Windows.Forms.RadioButton progNothingRadio;
         private System.Windows.Forms.RadioButton progResetRadio;
         private System.Windows.Forms.RadioButton ProgExecRadio;
@@ -1005,9 +1005,9 @@ namespace LPCDfu
         private System.Windows.Forms.TextBox userProductIdTextbox;
         private System.Windows.Forms.CheckBox bootSourceEnableCheckbox;
         private System.Windows.Forms.GroupBox bootSourceGroup;
-        private System.Windows.Forms.Label SelBootSOurceText;
-        private System.Windows.Forms.ComboBox bootSoourceCombobox;
-        private System.Windows.Forms.CheckBox jtajDisableCheckbox;
+        private System.Windows.Forms.Label SelBootSourceText;
+        private System.Windows.Forms.ComboBox bootSourceCombobox;
+        private System.Windows.Forms.CheckBox jtagDisableCheckbox;
         private System.Windows.Forms.CheckBox gp21ProgEnableCheckbox;
         private System.Windows.Forms.Label gp21ProgEnableText;
         private System.Windows.Forms.TextBox gp21ProgEnableTextFileBox;
@@ -1022,8 +1022,8 @@ namespace LPCDfu
         private System.Windows.Forms.Button ClearTextButton;
         private System.Windows.Forms.Button CloseButton;
         private System.Windows.Forms.ProgressBar ProgramProgressBar;
-        private System.Windows.Forms.TabControl tabControl2;
-        private System.Windows.Forms.TabPage tabPage1;
+        private System.Windows.Forms.TabControl LogTabControl;
+        private System.Windows.Forms.TabPage OutputTabPage;
         private System.Windows.Forms.ListBox lstResults;
         private System.Windows.Forms.ListBox progStatusText;
         private System.Windows.Forms.Panel LinkStep1Panel;
@@ -1036,7 +1036,7 @@ namespace LPCDfu
         private System.Windows.Forms.ComboBox Link2ProgSelBox;
         private System.Windows.Forms.Button Link2ProgStartButton;
         private System.Windows.Forms.RichTextBox Link2ProgSelDesc;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox Link2PictureBox;
         private System.Windows.Forms.Panel LinkStep3Panel;
         private System.Windows.Forms.Label Step3Lamp;
     }

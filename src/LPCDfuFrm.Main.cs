@@ -72,7 +72,7 @@ namespace LPCDfu
         bool OTP2LockcheckBoxState;
         bool vendorUsbIdEnableCheckboxState;
         bool bootSourceEnableCheckboxState;
-        bool jtajDisableCheckboxState;
+        bool jtagDisableCheckboxState;
         bool gp21ProgEnableCheckboxState;
         bool gp22ProgEnableCheckboxState;
         bool progFuseChainCheckboxState;
@@ -119,11 +119,11 @@ namespace LPCDfu
         private void LPCDfuFrm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // What InitialStateFromIni reads back and no handler writes as it changes
-            if (OTP.SelectedTab == HDR)
+            if (ModeTabControl.SelectedTab == HDR)
             {
                 SecIni.IniWriteValue("DFUUTIL", "LastTab", "HDR");
             }
-            else if (OTP.SelectedTab == PROG)
+            else if (ModeTabControl.SelectedTab == PROG)
             {
                 SecIni.IniWriteValue("DFUUTIL", "LastTab", "PROG");
             }

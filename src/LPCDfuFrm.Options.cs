@@ -93,10 +93,10 @@ namespace LPCDfu
             SecIni.IniWriteValue("OTP Programming", "OTP2LockcheckBoxState", SecIni.boolToString(OTP2LockcheckBoxState));
             SecIni.IniWriteValue("OTP Programming", "vendorUsbIdEnableCheckboxState", SecIni.boolToString(vendorUsbIdEnableCheckboxState));
             SecIni.IniWriteValue("OTP Programming", "bootSourceEnableCheckboxState", SecIni.boolToString(bootSourceEnableCheckboxState));
-            SecIni.IniWriteValue("OTP Programming", "jtajDisableCheckboxState", SecIni.boolToString(jtajDisableCheckboxState));
+            SecIni.IniWriteValue("OTP Programming", "jtajDisableCheckboxState", SecIni.boolToString(jtagDisableCheckboxState));
             SecIni.IniWriteValue("OTP Programming", "gp21ProgEnableCheckboxState", SecIni.boolToString(gp21ProgEnableCheckboxState));
             SecIni.IniWriteValue("OTP Programming", "gp22ProgEnableCheckboxState", SecIni.boolToString(gp22ProgEnableCheckboxState));
-            SecIni.IniWriteValue("OTP Programming", "bootSource", this.bootSoourceCombobox.SelectedIndex.ToString());
+            SecIni.IniWriteValue("OTP Programming", "bootSource", this.bootSourceCombobox.SelectedIndex.ToString());
             SecIni.IniWriteValue("OTP Programming", "userProductId", this.userProductIdTextbox.Text);
             SecIni.IniWriteValue("OTP Programming", "userVendorId", this.userVendorIdTextbox.Text);
             SecIni.IniWriteValue("OTP Programming", "otp1FilePath", this.otp1FileTextBox.Text);
@@ -142,7 +142,7 @@ namespace LPCDfu
             }
         }
 
-        private void button3_Click(object sender, System.EventArgs e)
+        private void ProgAddStepButton_Click(object sender, System.EventArgs e)
         {
             // At most ten steps, indices 0 to 9. The check runs before the increment, so a count
             // of 9 still adds a tenth step.
@@ -181,7 +181,7 @@ namespace LPCDfu
         /// </summary>
         void ProgEnableDisableAll(bool enable)
         {
-            this.PrognumericUpDown1.Enabled = enable;
+            this.ProgStepUpDown.Enabled = enable;
             this.ProgAlgoTextBox.Enabled = enable;
             this.ProgFileTextBox.Enabled = enable;
             this.ProgOffsetTextBox.Enabled = enable;
@@ -195,8 +195,8 @@ namespace LPCDfu
             this.ProgAutoStart.Enabled = enable;
             this.ProgHoldOnResetCheckbox.Enabled = enable;
             this.verifyCheckbox.Enabled = enable;
-            this.button3.Enabled = enable;
-            this.button2.Enabled = enable;
+            this.ProgFileBrowseButton.Enabled = enable;
+            this.ProgAlgoBrowseButton.Enabled = enable;
             this.progNothingRadio.Enabled = enable;
             this.progResetRadio.Enabled = enable;
             this.ProgExecRadio.Enabled = enable;
@@ -217,10 +217,10 @@ namespace LPCDfu
         /// </summary>
         void ProgUpdate()
         {
-            // Setting Value raises PrognumericUpDown1_ValueChanged, which clamps and calls this
+            // Setting Value raises ProgStepUpDown_ValueChanged, which clamps and calls this
             // method again. The second call sets the same value, so no further event fires and the
             // recursion ends.
-            PrognumericUpDown1.Value = ProgStep;
+            ProgStepUpDown.Value = ProgStep;
             ProgAlgoTextBox.Text = ProgAlgopath[ProgStep];
             ProgFileTextBox.Text = ProgImagePath[ProgStep];
             ProgOffsetTextBox.Text = ProgHexAddress[ProgStep];
@@ -231,8 +231,8 @@ namespace LPCDfu
             // and both option groups) are disabled while it is set.
             verifyCheckbox.Enabled = !(checkBoxReadState.Checked);
             ProgInsertCheckSum.Enabled = !(checkBoxReadState.Checked);
-            groupBox2.Enabled = !(checkBoxReadState.Checked);
-            groupBox1.Enabled = !(checkBoxReadState.Checked);
+            ProgActionGroupBox.Enabled = !(checkBoxReadState.Checked);
+            ProgEraseGroupBox.Enabled = !(checkBoxReadState.Checked);
             // Region erase takes priority over device erase. Checking a radio raises its handler,
             // which rewrites both erase flags for this step to match.
             if (ProgRegionErase[ProgStep] == true)
@@ -265,11 +265,11 @@ namespace LPCDfu
                 ProgExecRadio.Checked = true;
             }
         }
-        void PrognumericUpDown1_ValueChanged(object sender, System.EventArgs e)
+        void ProgStepUpDown_ValueChanged(object sender, System.EventArgs e)
         {
             // The value is clamped to the last defined step. For example, with 3 steps, choosing 5
             // lands on step 2.
-            ProgStep = (int)PrognumericUpDown1.Value;
+            ProgStep = (int)ProgStepUpDown.Value;
             if (ProgStep >= ProgMaxSteps - 1)
             {
                 ProgStep = ProgMaxSteps - 1;
@@ -287,8 +287,8 @@ namespace LPCDfu
             {
                 ProgEnableDisableAll(false);
                 // Value is reset before the counts, because setting it raises
-                // PrognumericUpDown1_ValueChanged, which reads ProgMaxSteps.
-                PrognumericUpDown1.Value = 0;
+                // ProgStepUpDown_ValueChanged, which reads ProgMaxSteps.
+                ProgStepUpDown.Value = 0;
                 ProgMaxSteps = ProgStep = 0;
             }
             else
@@ -311,7 +311,7 @@ namespace LPCDfu
         {
             ProgHexSize[ProgStep] = ProgSizeTextBox.Text;
         }
-        void button2_Click(object sender, System.EventArgs e)
+        void ProgAlgoBrowseButton_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Filter = "bin/enc/hdr files|*.bin;*.enc;*.hdr| All files (*.*)|*.*";
@@ -341,7 +341,7 @@ namespace LPCDfu
         {
             ProgImagePath[ProgStep] = ProgFileTextBox.Text;
         }
-        void button3_Click_1(object sender, System.EventArgs e)
+        void ProgFileBrowseButton_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Filter = "bin/enc/hdr files|*.bin;*.enc;*.hdr| All files (*.*)|*.*";
@@ -455,7 +455,7 @@ namespace LPCDfu
             }
             ProgUpdate();
         }
-        void ProgAutoStart_CheckedChanged_1(object sender, System.EventArgs e)
+        void ProgAutoStart_CheckedChanged(object sender, System.EventArgs e)
         {
             ProgAutoStartState = ProgAutoStart.Checked;
         }
@@ -493,7 +493,7 @@ namespace LPCDfu
             TextWindowOut("output.log and program.log files save in folder " + Directory.GetCurrentDirectory());
         }
 
-        void locateINIFileToolStripMenuItem_Click_1(object sender, System.EventArgs e)
+        void locateINIFileToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             TextWindowOut("DFUUTIL.ini file located at " + SecIni.path);
         }
@@ -540,7 +540,7 @@ namespace LPCDfu
             }
         }
 
-        void exitToolStripMenuItem_Click_1(object sender, System.EventArgs e)
+        void exitToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             // This handler only sets the flag. It does not close the form itself.
             m_CloseApp = true;
@@ -614,8 +614,8 @@ namespace LPCDfu
                 LinkStep1Panel.Hide();
                 LinkStep2Panel.Hide();
                 LinkStep3Panel.Hide();
-                OTP.Show();
-                tabControl2.Show();
+                ModeTabControl.Show();
+                LogTabControl.Show();
                 DownloadButton.Show();
                 ClearTextButton.Show();
             }
@@ -623,8 +623,8 @@ namespace LPCDfu
             {
                 normalToolStripMenuItem.Checked = false;
                 link2ToolStripMenuItem.Checked = true;
-                OTP.Hide();
-                tabControl2.Hide();
+                ModeTabControl.Hide();
+                LogTabControl.Hide();
                 DownloadButton.Hide();
                 ClearTextButton.Hide();
                 LinkStep = 0;
@@ -683,7 +683,7 @@ namespace LPCDfu
             if (Link2ImageCount > 0)
             {
                 Link2ProgSelDesc.LoadFile(Link2ImageDesc[Link2ProgSelBox.SelectedIndex]);
-                pictureBox1.Load(Link2Picture[Link2ProgSelBox.SelectedIndex]);
+                Link2PictureBox.Load(Link2Picture[Link2ProgSelBox.SelectedIndex]);
             }
         }
         void Link2ProgSelBox_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -749,7 +749,7 @@ namespace LPCDfu
         {
 
         }
-        void loadToolStripMenuItem_Click_1(object sender, System.EventArgs e)
+        void loadToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Filter = "DFUSec configuration files|*.ini| All files (*.*)|*.*";
@@ -799,7 +799,7 @@ namespace LPCDfu
             this.progOTP2EnableCheckbox.Enabled = enabledState;
             this.vendorUsbIdEnableCheckbox.Enabled = enabledState;
             this.bootSourceEnableCheckbox.Enabled = enabledState;
-            this.jtajDisableCheckbox.Enabled = enabledState;
+            this.jtagDisableCheckbox.Enabled = enabledState;
             this.OTPEnableAreYouSureCheckbox.Enabled = enabledState;
             USBVIDPIDGroupBox.Enabled = enabledState;
             gp21ProgEnableTextFileButton.Enabled = enabledState;
@@ -825,8 +825,8 @@ namespace LPCDfu
             this.otp2FileButton.Enabled = (this.progOTP2EnableCheckbox.Checked) && enabledState;
             this.userProductIdTextbox.Enabled = (this.vendorUsbIdEnableCheckbox.Checked) && enabledState;
             this.userVendorIdTextbox.Enabled = (this.vendorUsbIdEnableCheckbox.Checked) && enabledState;
-            this.bootSoourceCombobox.Enabled = (this.bootSourceEnableCheckbox.Checked) && enabledState;
-            SelBootSOurceText.Enabled = (this.bootSourceEnableCheckbox.Checked) && enabledState;
+            this.bootSourceCombobox.Enabled = (this.bootSourceEnableCheckbox.Checked) && enabledState;
+            SelBootSourceText.Enabled = (this.bootSourceEnableCheckbox.Checked) && enabledState;
             this.productIdText.Enabled = (this.vendorUsbIdEnableCheckbox.Checked) && enabledState;
             this.vendorIdText.Enabled = (this.vendorUsbIdEnableCheckbox.Checked) && enabledState;
             gp21ProgEnableTextFileBox.Enabled = (this.gp21ProgEnableCheckbox.Checked) && enabledState;
@@ -856,9 +856,9 @@ namespace LPCDfu
         {
             OTP2LockcheckBoxState = OTP2LockcheckBox.Checked;
         }
-        void jtajDisableCheckbox_CheckedChanged(object sender, System.EventArgs e)
+        void jtagDisableCheckbox_CheckedChanged(object sender, System.EventArgs e)
         {
-            jtajDisableCheckboxState = jtajDisableCheckbox.Checked;
+            jtagDisableCheckboxState = jtagDisableCheckbox.Checked;
         }
         void vendorUsbIdEnableCheckbox_CheckedChanged(object sender, System.EventArgs e)
         {

@@ -643,7 +643,7 @@ namespace LPCDfu
             m_CloseApp = true;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void RAWfileBrowseButton_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
 
@@ -682,22 +682,22 @@ namespace LPCDfu
         {
             // Check for Tab 
 
-            if (OTP.SelectedTab == HDR)
+            if (ModeTabControl.SelectedTab == HDR)
             {
                 // tabnum selects which start-enable rule update_start_button applies. 0 is
                 // HDR/RAW, 1 is PROG, and anything else leaves the button disabled.
                 tabnum = 0;
-                toolStripStatusLabel1.Text = "HDR/RAW mode";
+                ModeStatusLabel.Text = "HDR/RAW mode";
             }
-            else if (OTP.SelectedTab == PROG)
+            else if (ModeTabControl.SelectedTab == PROG)
             {
                 tabnum = 1;
-                toolStripStatusLabel1.Text = "PROG mode";
+                ModeStatusLabel.Text = "PROG mode";
             }
             else
             {
                 tabnum = 2;
-                toolStripStatusLabel1.Text = "Settings";
+                ModeStatusLabel.Text = "Settings";
             }
 
             // Check speed if device connected
@@ -709,19 +709,19 @@ namespace LPCDfu
                     // Speed codes 1 and 2 both show full speed. Any other code leaves the label
                     // unchanged.
                     case 1:
-                        toolStripStatusLabel2.Text = "FULL SPEED USB";
+                        SpeedStatusLabel.Text = "FULL SPEED USB";
                         break;
                     case 2:
-                        toolStripStatusLabel2.Text = "FULL SPEED USB";
+                        SpeedStatusLabel.Text = "FULL SPEED USB";
                         break;
                     case 3:
-                        toolStripStatusLabel2.Text = "HIGH SPEED USB";
+                        SpeedStatusLabel.Text = "HIGH SPEED USB";
                         break;
                 }
             }
             else
             {
-                toolStripStatusLabel2.Text = "NO CONN";
+                SpeedStatusLabel.Text = "NO CONN";
             }
         }
 
@@ -776,15 +776,15 @@ namespace LPCDfu
 
             if (SecIni.IniReadValue("DFUUTIL", "LastTab") == "HDR")
             {
-                OTP.SelectedTab = HDR;
+                ModeTabControl.SelectedTab = HDR;
             }
             else if (SecIni.IniReadValue("DFUUTIL", "LastTab") == "PROG")
             {
-                OTP.SelectedTab = PROG;
+                ModeTabControl.SelectedTab = PROG;
             }
             else
             {
-                OTP.SelectedTab = SETTINGS;
+                ModeTabControl.SelectedTab = SETTINGS;
             }
 
             miscdisp_update();
@@ -986,7 +986,7 @@ namespace LPCDfu
             }
         }
 
-        private void tabControl1_SelectIndexChanged(object sender, EventArgs e)
+        private void ModeTabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
             updateMenuModeIni();
         }
@@ -1076,7 +1076,7 @@ namespace LPCDfu
                 OTP2LockcheckBox.Checked  = SecIni.StringToBool(SecIni.IniReadValue("OTP Programming", "OTP2LockcheckBoxState"));
                 vendorUsbIdEnableCheckbox.Checked = SecIni.StringToBool(SecIni.IniReadValue("OTP Programming", "vendorUsbIdEnableCheckboxState"));
                 bootSourceEnableCheckbox.Checked = SecIni.StringToBool(SecIni.IniReadValue("OTP Programming", "bootSourceEnableCheckboxState"));
-                jtajDisableCheckbox.Checked = SecIni.StringToBool(SecIni.IniReadValue("OTP Programming", "jtajDisableCheckboxState"));
+                jtagDisableCheckbox.Checked = SecIni.StringToBool(SecIni.IniReadValue("OTP Programming", "jtajDisableCheckboxState"));
                 gp21ProgEnableCheckbox.Checked = SecIni.StringToBool(SecIni.IniReadValue("OTP Programming", "gp21ProgEnableCheckboxState"));
                 gp22ProgEnableCheckbox.Checked = SecIni.StringToBool(SecIni.IniReadValue("OTP Programming", "gp22ProgEnableCheckboxState"));
                 
@@ -1095,17 +1095,17 @@ namespace LPCDfu
                 // An empty or non-numeric boot source selects the first entry.
                 if(string.IsNullOrEmpty(SecIni.IniReadValue("OTP Programming", "bootSource")))
                 {
-                    bootSoourceCombobox.SelectedIndex = 0;
+                    bootSourceCombobox.SelectedIndex = 0;
                 }
                 else
-                   bootSoourceCombobox.SelectedIndex = SecIni.StringToInt(SecIni.IniReadValue("OTP Programming", "bootSource"));
+                   bootSourceCombobox.SelectedIndex = SecIni.StringToInt(SecIni.IniReadValue("OTP Programming", "bootSource"));
 
                 otp1FileTextBox.Text = SecIni.IniReadValue("OTP Programming", "otp1FilePath");
                 otp2FileTextBox.Text = SecIni.IniReadValue("OTP Programming", "otp21FilePath");
                 gp21ProgEnableTextFileBox.Text = SecIni.IniReadValue("OTP Programming", "gp21ProgFilePath");
                 gp22ProgEnableTextFileBox.Text = SecIni.IniReadValue("OTP Programming", "gp22ProgFilePath");
                 // The loaded boot source index is also kept in savedBootsrc.
-                savedBootsrc = (uint) bootSoourceCombobox.SelectedIndex;
+                savedBootsrc = (uint) bootSourceCombobox.SelectedIndex;
                 updateOTPControls(otpFeatureEnableCheckboxState);
 
             }

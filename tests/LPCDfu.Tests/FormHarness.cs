@@ -56,7 +56,7 @@ public sealed class FormHarness : IDisposable
 
     public void SelectTab(string name)
     {
-        Get<TabControl>("OTP").SelectedTab = Get<TabPage>(name);
+        Get<TabControl>("ModeTabControl").SelectedTab = Get<TabPage>(name);
         Pump(50);
     }
 

@@ -62,7 +62,7 @@ public class Link2Tests
             Assert.Contains("Image file CRC-32: 0xCBF43926", h.Log("progStatusText"));
             Assert.Contains(h.Log("progStatusText"), l => l.StartsWith("Algorithm file CRC-32: 0x"));
             Assert.Contains("Image verified by read back successfully", h.Log("progStatusText"));
-            Assert.Equal("HIGH SPEED USB", h.Get<ToolStripStatusLabel>("toolStripStatusLabel2").Text);
+            Assert.Equal("HIGH SPEED USB", h.Get<ToolStripStatusLabel>("SpeedStatusLabel").Text);
         }
     }
 

@@ -15,18 +15,18 @@ public class SettingsTests
     {
         using (var h = new FormHarness())
         {
-            Assert.Same(h.Get<TabPage>("SETTINGS"), h.Get<TabControl>("OTP").SelectedTab);
-            Assert.Equal("Settings", h.Get<ToolStripStatusLabel>("toolStripStatusLabel1").Text);
+            Assert.Same(h.Get<TabPage>("SETTINGS"), h.Get<TabControl>("ModeTabControl").SelectedTab);
+            Assert.Equal("Settings", h.Get<ToolStripStatusLabel>("ModeStatusLabel").Text);
             Assert.True(h.Get<ToolStripMenuItem>("normalToolStripMenuItem").Checked);
             h.SelectTab("PROG");
             h.Restart();
-            Assert.Same(h.Get<TabPage>("PROG"), h.Get<TabControl>("OTP").SelectedTab);
+            Assert.Same(h.Get<TabPage>("PROG"), h.Get<TabControl>("ModeTabControl").SelectedTab);
             Assert.Contains("LastTab = PROG", File.ReadAllText(FormHarness.Ini));
         }
         using (var h = new FormHarness(Ini("[DFUUTIL]", "LastTab = HDR")))
         {
-            Assert.Same(h.Get<TabPage>("HDR"), h.Get<TabControl>("OTP").SelectedTab);
-            Assert.Equal("HDR/RAW mode", h.Get<ToolStripStatusLabel>("toolStripStatusLabel1").Text);
+            Assert.Same(h.Get<TabPage>("HDR"), h.Get<TabControl>("ModeTabControl").SelectedTab);
+            Assert.Equal("HDR/RAW mode", h.Get<ToolStripStatusLabel>("ModeStatusLabel").Text);
         }
     }
 
@@ -44,7 +44,7 @@ public class SettingsTests
             byte[] image = Enumerable.Range(0, 1000).Select(i => (byte)(i * 7)).ToArray();
             File.WriteAllBytes("raw.bin", image);
             File.Delete("raw.bin.hdr");
-            FormHarness.Answer(() => h.Get<Button>("button1").PerformClick(), Path.Combine(FormHarness.Dir, "raw.bin"));
+            FormHarness.Answer(() => h.Get<Button>("RAWfileBrowseButton").PerformClick(), Path.Combine(FormHarness.Dir, "raw.bin"));
             Assert.Equal("raw.bin", file.Text);
             h.Get<CheckBox>("RAWAutoVerifyCheckBox").Checked = true;
             h.Get<CheckBox>("RAWAutoGenHeaderCheckBox").Checked = true;
@@ -79,12 +79,12 @@ public class SettingsTests
                 h.Get<Button>("ProgAddStepButton").PerformClick();
             }
             Assert.Contains("There is a limit of 10 steps for programming setup!", h.Log());
-            Assert.Equal(9m, h.Get<NumericUpDown>("PrognumericUpDown1").Value);
+            Assert.Equal(9m, h.Get<NumericUpDown>("ProgStepUpDown").Value);
 
-            h.Get<NumericUpDown>("PrognumericUpDown1").Value = 1;
+            h.Get<NumericUpDown>("ProgStepUpDown").Value = 1;
             Assert.Equal("0x00000000", h.Get<TextBox>("ExecAddrTextBox").Text);
             File.WriteAllBytes("image1.bin", new byte[] { 1 });
-            FormHarness.Answer(() => h.Get<Button>("button3").PerformClick(), Path.Combine(FormHarness.Dir, "image1.bin"));
+            FormHarness.Answer(() => h.Get<Button>("ProgFileBrowseButton").PerformClick(), Path.Combine(FormHarness.Dir, "image1.bin"));
             h.Get<TextBox>("ProgAlgoTextBox").Text = "algo.bin";
             h.Get<TextBox>("ProgOffsetTextBox").Text = "0x1A000000";
             h.Get<TextBox>("ProgSizeTextBox").Text = "0x00010000";
@@ -95,11 +95,11 @@ public class SettingsTests
             h.Get<RadioButton>("ProgExecRadio").Checked = true;
             h.Get<TextBox>("ExecAddrTextBox").Text = "0x1A000100";
             h.Get<CheckBox>("checkBoxReadState").Checked = true;
-            Assert.False(h.Get<GroupBox>("groupBox1").Enabled);
+            Assert.False(h.Get<GroupBox>("ProgEraseGroupBox").Enabled);
             h.Get<CheckBox>("checkBoxReadState").Checked = false;
 
             // Clearing from step 3 leaves steps 0 to 2.
-            h.Get<NumericUpDown>("PrognumericUpDown1").Value = 3;
+            h.Get<NumericUpDown>("ProgStepUpDown").Value = 3;
             Assert.Equal("", h.Get<TextBox>("ProgAlgoTextBox").Text);
             h.Get<Button>("ProgClearSteps").PerformClick();
             Assert.Contains("7 steps have been cleared", h.Log());
@@ -119,7 +119,7 @@ public class SettingsTests
             Assert.Equal(45m, h.Get<NumericUpDown>("to_erase_all").Value);
             Assert.Equal(2m, h.Get<NumericUpDown>("to_stage2num").Value);
             Assert.True(h.Get<CheckBox>("ProgAutoStart").Checked);
-            h.Get<NumericUpDown>("PrognumericUpDown1").Value = 1;
+            h.Get<NumericUpDown>("ProgStepUpDown").Value = 1;
             Assert.Equal("algo.bin", h.Get<TextBox>("ProgAlgoTextBox").Text);
             Assert.Equal("image1.bin", h.Get<TextBox>("ProgFileTextBox").Text);
             Assert.Equal("0x1A000000", h.Get<TextBox>("ProgOffsetTextBox").Text);
@@ -132,11 +132,11 @@ public class SettingsTests
             Assert.Equal("0x1A000100", h.Get<TextBox>("ExecAddrTextBox").Text);
 
             // Clearing at step 0 removes every step; new steps keep none of their options.
-            h.Get<NumericUpDown>("PrognumericUpDown1").Value = 0;
+            h.Get<NumericUpDown>("ProgStepUpDown").Value = 0;
             h.Get<RadioButton>("ProgEraseDeviceRadio").Checked = true;
             h.Get<Button>("ProgClearSteps").PerformClick();
             Assert.Equal(0, h.Get<int>("ProgMaxSteps"));
-            Assert.False(h.Get<Button>("button2").Enabled);
+            Assert.False(h.Get<Button>("ProgAlgoBrowseButton").Enabled);
             h.Get<Button>("ProgAddStepButton").PerformClick();
             Assert.True(h.Get<RadioButton>("progNoEraseRadio").Checked);
             h.Get<Button>("ProgAddStepButton").PerformClick();
@@ -160,14 +160,14 @@ public class SettingsTests
             h.Get<CheckBox>("vendorUsbIdEnableCheckbox").Checked = true;
             Assert.True(h.Get<TextBox>("userVendorIdTextbox").Enabled);
             h.Get<CheckBox>("bootSourceEnableCheckbox").Checked = true;
-            Assert.True(h.Get<ComboBox>("bootSoourceCombobox").Enabled);
-            h.Get<ComboBox>("bootSoourceCombobox").SelectedIndex = 2;
+            Assert.True(h.Get<ComboBox>("bootSourceCombobox").Enabled);
+            h.Get<ComboBox>("bootSourceCombobox").SelectedIndex = 2;
             h.Get<CheckBox>("gp21ProgEnableCheckbox").Checked = true;
             Assert.True(h.Get<Button>("gp21ProgEnableTextFileButton").Enabled);
             File.WriteAllBytes("gp21.bin", new byte[] { 1 });
             FormHarness.Answer(() => h.Get<Button>("gp21ProgEnableTextFileButton").PerformClick(), Path.Combine(FormHarness.Dir, "gp21.bin"));
             Assert.Equal("gp21.bin", h.Get<TextBox>("gp21ProgEnableTextFileBox").Text);
-            foreach (var name in new[] { "simOTPCheckbox", "OTP1LockcheckBox", "jtajDisableCheckbox", "gp22ProgEnableCheckbox" })
+            foreach (var name in new[] { "simOTPCheckbox", "OTP1LockcheckBox", "jtagDisableCheckbox", "gp22ProgEnableCheckbox" })
             {
                 h.Get<CheckBox>(name).Checked = true;
             }
@@ -178,12 +178,12 @@ public class SettingsTests
 
             h.Restart();
             foreach (var name in new[] { "otpFeatureEnableCheckbox", "progOTP1EnableCheckbox", "vendorUsbIdEnableCheckbox", "bootSourceEnableCheckbox",
-                                         "gp21ProgEnableCheckbox", "gp22ProgEnableCheckbox", "simOTPCheckbox", "OTP1LockcheckBox", "jtajDisableCheckbox" })
+                                         "gp21ProgEnableCheckbox", "gp22ProgEnableCheckbox", "simOTPCheckbox", "OTP1LockcheckBox", "jtagDisableCheckbox" })
             {
                 Assert.True(h.Get<CheckBox>(name).Checked, name);
             }
             Assert.False(h.Get<CheckBox>("OTP2LockcheckBox").Checked);
-            Assert.Equal(2, h.Get<ComboBox>("bootSoourceCombobox").SelectedIndex);
+            Assert.Equal(2, h.Get<ComboBox>("bootSourceCombobox").SelectedIndex);
             Assert.Equal("gp21.bin", h.Get<TextBox>("gp21ProgEnableTextFileBox").Text);
             Assert.False(h.Get<CheckBox>("progFuseChainCheckbox").Enabled);
 
@@ -204,11 +204,11 @@ public class SettingsTests
             Assert.Equal("Description of image 0", h.Get<RichTextBox>("Link2ProgSelDesc").Text.Trim());
             list.SelectedIndex = 1;
             Assert.Equal("Description of image 1", h.Get<RichTextBox>("Link2ProgSelDesc").Text.Trim());
-            Assert.Equal(9, h.Get<PictureBox>("pictureBox1").Image.Width);
-            Assert.False(h.Get<TabControl>("OTP").Visible);
+            Assert.Equal(9, h.Get<PictureBox>("Link2PictureBox").Image.Width);
+            Assert.False(h.Get<TabControl>("ModeTabControl").Visible);
 
             h.Get<ToolStripMenuItem>("normalToolStripMenuItem").PerformClick();
-            Assert.True(h.Get<TabControl>("OTP").Visible);
+            Assert.True(h.Get<TabControl>("ModeTabControl").Visible);
             Assert.False(h.Get<Panel>("LinkStep2Panel").Visible);
             h.Restart();
             Assert.True(h.Get<ToolStripMenuItem>("normalToolStripMenuItem").Checked);
@@ -244,7 +244,7 @@ public class SettingsTests
             string other = Path.Combine(FormHarness.Dir, "other.ini");
             File.WriteAllText(other, Link2Tests.Link2Ini("Link2ImageCount = 1").Replace("Link2Mode = 1", "LastTab = HDR"));
             FormHarness.Answer(() => h.Get<ToolStripMenuItem>("loadToolStripMenuItem").PerformClick(), other);
-            Assert.Same(h.Get<TabPage>("HDR"), h.Get<TabControl>("OTP").SelectedTab);
+            Assert.Same(h.Get<TabPage>("HDR"), h.Get<TabControl>("ModeTabControl").SelectedTab);
             Assert.Single(h.Get<ComboBox>("Link2ProgSelBox").Items);
             h.Get<ToolStripMenuItem>("locateINIFileToolStripMenuItem").PerformClick();
             Assert.Contains("DFUUTIL.ini file located at " + other, h.Log());

@@ -74,7 +74,7 @@ public class StartTests
             Assert.Contains("Image verified by read back successfully", h.Log());
             Assert.Equal(programmed.Take(0x100), File.ReadAllBytes("read.bin"));
             // Execute leaves DFU: the board is no longer detected.
-            Assert.True(FormHarness.PumpUntil(() => h.Get<ToolStripStatusLabel>("toolStripStatusLabel2").Text == "NO CONN"));
+            Assert.True(FormHarness.PumpUntil(() => h.Get<ToolStripStatusLabel>("SpeedStatusLabel").Text == "NO CONN"));
             Assert.False(h.Get<Button>("DownloadButton").Enabled);
         }
     }
