@@ -85,7 +85,6 @@ namespace LPCDfu
         void SaveOtpIniState()
         {
             SecIni.IniWriteValue("OTP Programming", "simOTPCheckboxState", SecIni.boolToString(simOTPCheckboxState));
-            SecIni.IniWriteValue("OTP Programming", "simOTPCheckboxState", SecIni.boolToString(simOTPCheckboxState));
             SecIni.IniWriteValue("OTP Programming", "otpFeatureEnableCheckboxState", SecIni.boolToString(otpFeatureEnableCheckboxState));
             SecIni.IniWriteValue("OTP Programming", "progOTP1CheckboxState", SecIni.boolToString(progOTP1CheckboxState));
             SecIni.IniWriteValue("OTP Programming", "progOTP2CheckboxState", SecIni.boolToString(progOTP2CheckboxState));
@@ -146,9 +145,9 @@ namespace LPCDfu
         {
             // At most ten steps, indices 0 to 9. The check runs before the increment, so a count
             // of 9 still adds a tenth step.
-            if (ProgMaxSteps > 9)
+            if (ProgMaxSteps >= MAXPROGSTEPS)
             {
-                TextWindowOut("There is a limit of " + 10 + " steps for programming setup!");
+                TextWindowOut("There is a limit of " + MAXPROGSTEPS + " steps for programming setup!");
                 return;
             }
             ProgEnableDisableAll(true);
@@ -470,7 +469,6 @@ namespace LPCDfu
             int count = lstResults.Items.Count;
             object[] source = new object[count];
             lstResults.Items.CopyTo(source, 0);
-            count = source.Length;
             // The foreach casts each item to string, so a non-string entry in either list would
             // throw InvalidCastException.
             foreach (string item in source)
@@ -483,7 +481,6 @@ namespace LPCDfu
             count = progStatusText.Items.Count;
             object[] source1 = new object[count];
             progStatusText.Items.CopyTo(source1, 0);
-            count = source1.Length;
             foreach (string item in source1)
             {
                 progfile.WriteLine(item);
@@ -793,8 +790,6 @@ namespace LPCDfu
             this.OTPEnableAreYouSureCheckbox.Checked = false; // force off on a change in one of the check box states
             otp1label.Enabled = enabledState;
             otp2label.Enabled = enabledState;
-            this.progOTP1EnableCheckbox.Enabled = enabledState;
-            this.progOTP2EnableCheckbox.Enabled = enabledState;
             this.progOTP1EnableCheckbox.Enabled = enabledState;
             this.progOTP2EnableCheckbox.Enabled = enabledState;
             this.vendorUsbIdEnableCheckbox.Enabled = enabledState;

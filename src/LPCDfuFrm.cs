@@ -12,20 +12,15 @@ namespace LPCDfu
         {
             uint ramAddr;
             uint DEFAULT_BUFFER_SIZE = 524288;
-            uint pagesave = 0;
+            uint regionSize = 0;
             bool success = true;
             int algoSize;
             int imageSize;
-            byte[] DataBuf;
-            byte[] TmpBuf;
+            byte[] AlgoBuf;
+            byte[] ImageBuf;
             int tmpint;
-            int dumini;
+            int word;
             int selIndexTmp = 0;
-            MethodInvoker doStopCursor = null;
-            MethodInvoker doCursorWait = null;
-            MethodInvoker doStopCursor2 = null;
-            MethodInvoker doStopCursor3 = null;
-            MethodInvoker doStopCursor4 = null;
 
             // This method runs off the UI thread, so the cursor change and the list-box read go
             // through Invoke. Invoke blocks until the delegate has run, so selIndexTmp is set
@@ -60,14 +55,10 @@ namespace LPCDfu
                     DFUThreadOn = false;
                     m_DeviceDetected = false;
 
-                    if (doStopCursor == null)
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        doStopCursor = delegate()
-                        {
-                            this.Cursor = Cursors.Default;
-                        };
-                    }
-                    this.Invoke(doStopCursor);
+                        this.Cursor = Cursors.Default;
+                    });
                     return;
                 }
             }
@@ -77,46 +68,38 @@ namespace LPCDfu
                 DFUThreadOn = false;
                 m_DeviceDetected = false;
 
-                if (doStopCursor == null)
+                this.Invoke((MethodInvoker)delegate
                 {
-                    doStopCursor = delegate()
-                    {
-                        this.Cursor = Cursors.Default;
-                    };
-                }
-                this.Invoke(doStopCursor);
+                    this.Cursor = Cursors.Default;
+                });
                 return;
             }
 
             try
             {
-                if (doCursorWait == null)
+                this.Invoke((MethodInvoker)delegate
                 {
-                    doCursorWait = delegate()
-                    {
-                        this.Cursor = Cursors.WaitCursor;
-                    };
-                }
-                this.Invoke(doCursorWait);
-                // Both files are read whole into memory. DataBuf holds the helper (algorithm) and
-                // TmpBuf holds the image that is written and then compared on read-back.
+                    this.Cursor = Cursors.WaitCursor;
+                });
+                // Both files are read whole into memory. The image is written and then compared on
+                // read-back.
                 var br = new BinaryReader(File.Open(Link2ImageProgAlgoPath, FileMode.Open, FileAccess.Read));
                 algoSize = (int)br.BaseStream.Length;
-                DataBuf = new byte[br.BaseStream.Length];
-                br.Read(DataBuf, 0, (int)br.BaseStream.Length);
+                AlgoBuf = new byte[br.BaseStream.Length];
+                br.Read(AlgoBuf, 0, (int)br.BaseStream.Length);
                 br.Close();
 
                 var br2 = new BinaryReader(File.Open(Link2ImagePath[selIndexTmp], FileMode.Open, FileAccess.Read));
                 imageSize = (int)br2.BaseStream.Length;
-                TmpBuf = new byte[br2.BaseStream.Length];
-                br2.Read(TmpBuf, 0, (int)br2.BaseStream.Length);
+                ImageBuf = new byte[br2.BaseStream.Length];
+                br2.Read(ImageBuf, 0, (int)br2.BaseStream.Length);
                 br2.Close();
 
                 if (Link2DebugEnableState)
                 {
                     // Checksum check
-                    ComputeAndShowCRCLink2(DataBuf, algoSize, "Algorithm file");
-                    ComputeAndShowCRCLink2(TmpBuf, imageSize, "Image file");
+                    ComputeAndShowCRCLink2(AlgoBuf, algoSize, "Algorithm file");
+                    ComputeAndShowCRCLink2(ImageBuf, imageSize, "Image file");
                 }
 
                 // The checksum is the two's complement of the sum of the first seven 32-bit words,
@@ -134,23 +117,22 @@ namespace LPCDfu
                     {
                         Link2ProgStatusOut("Inserting checksum at 32-bit offset 7 in program image");
                         newImageChecksum[0] = 0;
-                        for (dumini = 0; dumini < 7; dumini++)
+                        for (word = 0; word < 7; word++)
                         {
-                            newImageChecksum[0] += BitConverter.ToInt32(TmpBuf, dumini * 4);
+                            newImageChecksum[0] += BitConverter.ToInt32(ImageBuf, word * 4);
                         }
                         newImageChecksum[0] = ~newImageChecksum[0] + 1;
 
                         // Only element 0 is copied, which is 4 bytes at byte offset 28. It is stored
                         // in the machine's byte order.
-                        Buffer.BlockCopy(newImageChecksum, 0, TmpBuf, (7 * 4), 4);
+                        Buffer.BlockCopy(newImageChecksum, 0, ImageBuf, (7 * 4), 4);
                     }
                 }
 
                 // TxBuffer is reused for command headers, outgoing chunks and the read-back copy.
                 // Read-back fills it from offset 0 up to imageSize.
-                int max_buff_size = 32 * 1024 * 1024;
-                byte[] TxBuffer = new byte[max_buff_size];
-                byte[] tmp2buf = new byte[m_dfuDevice.GetBlockSize()];
+                byte[] TxBuffer = new byte[32 * 1024 * 1024];
+                byte[] uploadBuf = new byte[m_dfuDevice.GetBlockSize()];
                 DateTime lastProg = DateTime.Now;
                 var nBytes = 0;
                 var bufoffset = 0;
@@ -214,12 +196,12 @@ namespace LPCDfu
                                 // header generator uses to detect an existing header. Only then is
                                 // the helper sent with a DFU download and the device
                                 // re-enumerated.
-                                tmpint = DataBuf[0] & 0x3f;
+                                tmpint = AlgoBuf[0] & 0x3f;
                                 if ((tmpint == 0x1a) || (tmpint == 0x25))
                                 {
                                     // Probably a VID/PID that requires a manual switch to DFU mode
                                     // (ie, a 1342:0101 != 1fc9:000c). Perform PHDC->DFU mode switch
-                                    if (basic_dfu_download(DataBuf, algoSize))
+                                    if (basic_dfu_download(AlgoBuf, algoSize))
                                     {
                                         if (Link2DebugEnableState)
                                         {
@@ -330,17 +312,17 @@ namespace LPCDfu
                                 // example, 70000 & ~65535 gives 65536; that differs from 70000, so
                                 // the region becomes 131072. Exact multiples and 0 are left
                                 // unchanged.
-                                pagesave = (uint)(imageSize & ~(65535));
-                                if ((int)pagesave != imageSize)
+                                regionSize = (uint)(imageSize & ~(65535));
+                                if ((int)regionSize != imageSize)
                                 {
-                                    pagesave += 65536;
+                                    regionSize += 65536;
                                 }
                                 if (Link2DebugEnableState)
                                 {
-                                    Link2ProgStatusOut("*Region size: " + pagesave);
+                                    Link2ProgStatusOut("*Region size: " + regionSize);
                                 }
                                 hdrFromHost.addr = ramAddr;
-                                hdrFromHost.size = pagesave;
+                                hdrFromHost.size = regionSize;
                                 hdrFromHost.magic = DFUPROG_VALIDVAL;
                                 if (Link2DebugEnableState)
                                 {
@@ -396,7 +378,7 @@ namespace LPCDfu
                                 // reports status 14, meaning it is ready for a chunk.
                                 stepState = 9;
                                 // nBytes counts the bytes still to send and bufoffset is the read
-                                // position in TmpBuf. Both are reset for the transfer.
+                                // position in ImageBuf. Both are reset for the transfer.
                                 nBytes = imageSize;
                                 bufoffset = 0;
                                 lastProg = DateTime.Now;
@@ -410,10 +392,10 @@ namespace LPCDfu
                                 {
                                     tmpint = (int)transferBufSize;
                                 }
-                                Buffer.BlockCopy(TmpBuf, bufoffset, TxBuffer, 0, tmpint);
+                                Buffer.BlockCopy(ImageBuf, bufoffset, TxBuffer, 0, tmpint);
                                 bufoffset += tmpint;
                                 nBytes -= tmpint;
-                                progressValue += (long)tmpint;
+                                progressValue += tmpint;
 
                                 if (!basic_dfu_download(TxBuffer, tmpint))
                                 {
@@ -494,7 +476,7 @@ namespace LPCDfu
                                     {
                                         tmpbufsiz = (ushort)nBytes;
                                     }
-                                    int readSize = m_dfuDevice.Do_DFU_UPLOAD(0, tmp2buf, tmpbufsiz);
+                                    int readSize = m_dfuDevice.Do_DFU_UPLOAD(0, uploadBuf, tmpbufsiz);
 
                                     if (readSize < 0)
                                     {
@@ -505,17 +487,17 @@ namespace LPCDfu
                                     {
                                         lastProg = DateTime.Now;
 
-                                        Buffer.BlockCopy(tmp2buf, 0, TxBuffer, bufoffset, tmpbufsiz);
+                                        Buffer.BlockCopy(uploadBuf, 0, TxBuffer, bufoffset, tmpbufsiz);
                                         bufoffset += readSize;
                                         nBytes -= readSize;
-                                        progressValue += (long)readSize;
+                                        progressValue += readSize;
 
                                         // The whole image is compared only once the read-back
                                         // length reaches imageSize. ImageByteCheck must return
                                         // imageSize for the image to pass.
                                         if (bufoffset == imageSize)
                                         {
-                                            readSize = ImageByteCheck(TmpBuf, TxBuffer, imageSize);
+                                            readSize = ImageByteCheck(ImageBuf, TxBuffer, imageSize);
                                             if (readSize == imageSize)
                                             {
                                                 Link2ProgStatusOut("Image verified by read back successfully");
@@ -591,15 +573,11 @@ namespace LPCDfu
                         DFUThreadOn = false;
                         m_DeviceDetected = false;
 
-                        if (doStopCursor2 == null)
+                        this.Invoke((MethodInvoker)delegate
                         {
-                            doStopCursor2 = delegate()
-                            {
-                                this.Cursor = Cursors.Default;
-                                Link2AutoProgCheckBox.Checked = false;
-                            };
-                        }
-                        this.Invoke(doStopCursor2);
+                            this.Cursor = Cursors.Default;
+                            Link2AutoProgCheckBox.Checked = false;
+                        });
                         return;
                     }
                 }
@@ -608,15 +586,11 @@ namespace LPCDfu
                 DFUThreadOn = false;
                 LinkStep++;
 
-                if (doStopCursor3 == null)
+                this.Invoke((MethodInvoker)delegate
                 {
-                    doStopCursor3 = delegate()
-                    {
-                        this.Cursor = Cursors.Default;
-                        UpdateLink2State();
-                    };
-                }
-                this.Invoke(doStopCursor3);
+                    this.Cursor = Cursors.Default;
+                    UpdateLink2State();
+                });
             }
             catch (Exception e)
             {
@@ -625,15 +599,11 @@ namespace LPCDfu
                 DFUThreadOn = false;
                 m_DeviceDetected = false;
 
-                if (doStopCursor4 == null)
+                this.Invoke((MethodInvoker)delegate
                 {
-                    doStopCursor4 = delegate()
-                    {
-                        this.Cursor = Cursors.Default;
-                        Link2AutoProgCheckBox.Checked = false;
-                    };
-                }
-                this.Invoke(doStopCursor4);
+                    this.Cursor = Cursors.Default;
+                    Link2AutoProgCheckBox.Checked = false;
+                });
                 MessageBox.Show("Error in programming algorithm : " + e.Message);
             }
         }
@@ -963,8 +933,8 @@ namespace LPCDfu
 
                 // Byte 2 of the header holds the image length in 512-byte pages, rounded up. For
                 // example, 1000 bytes gives 1 page, and since 1 × 512 ≠ 1000, the count becomes 2.
-                pcnt = (byte)((int)(br.BaseStream.Length / 512));
-                if (((int)pcnt) * 512 != br.BaseStream.Length)
+                pcnt = (byte)(br.BaseStream.Length / 512);
+                if (pcnt * 512 != br.BaseStream.Length)
                 {
                     pcnt++;
                 }
