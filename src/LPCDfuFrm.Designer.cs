@@ -57,29 +57,29 @@ namespace LPCDfu
             this.HDR = new System.Windows.Forms.TabPage();
             this.PROG = new System.Windows.Forms.TabPage();
             this.SETTINGS = new System.Windows.Forms.TabPage();
-            this.label1 = new System.Windows.Forms.Label();
+            this.RAWfileLabel = new System.Windows.Forms.Label();
             this.RAWfileTextBox = new System.Windows.Forms.TextBox();
             this.RAWfileBrowseButton = new System.Windows.Forms.Button();
             this.RAWAutoGenHeaderCheckBox = new System.Windows.Forms.CheckBox();
             this.RAWAutoVerifyCheckBox = new System.Windows.Forms.CheckBox();
             this.RAWAutoDFUBootCheckBox = new System.Windows.Forms.CheckBox();
             this.GenBinFileHeaderbutton = new System.Windows.Forms.Button();
-            this.label2 = new System.Windows.Forms.Label();
+            this.ProgStepLabel = new System.Windows.Forms.Label();
             this.ProgStepUpDown = new System.Windows.Forms.NumericUpDown();
             this.ProgAddStepButton = new System.Windows.Forms.Button();
             this.ProgClearSteps = new System.Windows.Forms.Button();
             this.checkBoxReadState = new System.Windows.Forms.CheckBox();
-            this.label3 = new System.Windows.Forms.Label();
+            this.ProgAlgoLabel = new System.Windows.Forms.Label();
             this.ProgAlgoTextBox = new System.Windows.Forms.TextBox();
             this.ProgAlgoBrowseButton = new System.Windows.Forms.Button();
-            this.label4 = new System.Windows.Forms.Label();
+            this.ProgFileLabel = new System.Windows.Forms.Label();
             this.ProgFileTextBox = new System.Windows.Forms.TextBox();
             this.ProgFileBrowseButton = new System.Windows.Forms.Button();
-            this.label5 = new System.Windows.Forms.Label();
+            this.ProgOffsetLabel = new System.Windows.Forms.Label();
             this.ProgOffsetTextBox = new System.Windows.Forms.TextBox();
-            this.label6 = new System.Windows.Forms.Label();
+            this.ProgSizeLabel = new System.Windows.Forms.Label();
             this.ProgSizeTextBox = new System.Windows.Forms.TextBox();
-            this.label7 = new System.Windows.Forms.Label();
+            this.ParamSizeLabel = new System.Windows.Forms.Label();
             this.ParamSizeTextBox = new System.Windows.Forms.TextBox();
             this.ProgEraseGroupBox = new System.Windows.Forms.GroupBox();
             this.progNoEraseRadio = new System.Windows.Forms.RadioButton();
@@ -94,13 +94,13 @@ namespace LPCDfu
             this.verifyCheckbox = new System.Windows.Forms.CheckBox();
             this.ProgHoldOnResetCheckbox = new System.Windows.Forms.CheckBox();
             this.ProgAutoStart = new System.Windows.Forms.CheckBox();
-            this.label8 = new System.Windows.Forms.Label();
+            this.EraseTimeoutLabel = new System.Windows.Forms.Label();
             this.to_erase_all = new System.Windows.Forms.NumericUpDown();
-            this.label9 = new System.Windows.Forms.Label();
+            this.ProgTimeoutLabel = new System.Windows.Forms.Label();
             this.to_prog_all = new System.Windows.Forms.NumericUpDown();
-            this.label10 = new System.Windows.Forms.Label();
+            this.ReadTimeoutLabel = new System.Windows.Forms.Label();
             this.to_read_all = new System.Windows.Forms.NumericUpDown();
-            this.label11 = new System.Windows.Forms.Label();
+            this.Stage2TimeoutLabel = new System.Windows.Forms.Label();
             this.to_stage2num = new System.Windows.Forms.NumericUpDown();
             this.otpFeatureEnableCheckbox = new System.Windows.Forms.CheckBox();
             this.simOTPCheckbox = new System.Windows.Forms.CheckBox();
@@ -249,12 +249,12 @@ namespace LPCDfu
             this.SETTINGS.Text = "Settings";
             this.SETTINGS.UseVisualStyleBackColor = true;
             this.ModeTabControl.Controls.Add(this.SETTINGS);
-            // label1
-            this.label1.Location = new System.Drawing.Point(10, 15);
-            this.label1.Name = "label1";
-            this.label1.Text = "Binary file (bin, enc or hdr)";
-            this.label1.AutoSize = true;
-            this.HDR.Controls.Add(this.label1);
+            // RAWfileLabel
+            this.RAWfileLabel.Location = new System.Drawing.Point(10, 15);
+            this.RAWfileLabel.Name = "RAWfileLabel";
+            this.RAWfileLabel.Text = "Binary file (bin, enc or hdr)";
+            this.RAWfileLabel.AutoSize = true;
+            this.HDR.Controls.Add(this.RAWfileLabel);
             // RAWfileTextBox
             this.RAWfileTextBox.Location = new System.Drawing.Point(10, 35);
             this.RAWfileTextBox.Name = "RAWfileTextBox";
@@ -296,12 +296,12 @@ namespace LPCDfu
             this.GenBinFileHeaderbutton.Text = "Generate .hdr file";
             this.GenBinFileHeaderbutton.Click += new System.EventHandler(this.GenBinFileHeaderbutton_Click);
             this.HDR.Controls.Add(this.GenBinFileHeaderbutton);
-            // label2
-            this.label2.Location = new System.Drawing.Point(10, 12);
-            this.label2.Name = "label2";
-            this.label2.Text = "Step";
-            this.label2.AutoSize = true;
-            this.PROG.Controls.Add(this.label2);
+            // ProgStepLabel
+            this.ProgStepLabel.Location = new System.Drawing.Point(10, 12);
+            this.ProgStepLabel.Name = "ProgStepLabel";
+            this.ProgStepLabel.Text = "Step";
+            this.ProgStepLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.ProgStepLabel);
             // ProgStepUpDown
             this.ProgStepUpDown.Location = new System.Drawing.Point(50, 10);
             this.ProgStepUpDown.Name = "ProgStepUpDown";
@@ -330,12 +330,12 @@ namespace LPCDfu
             this.checkBoxReadState.AutoSize = true;
             this.checkBoxReadState.CheckedChanged += new System.EventHandler(this.checkBoxReadState_CheckedChanged);
             this.PROG.Controls.Add(this.checkBoxReadState);
-            // label3
-            this.label3.Location = new System.Drawing.Point(10, 45);
-            this.label3.Name = "label3";
-            this.label3.Text = "Algorithm";
-            this.label3.AutoSize = true;
-            this.PROG.Controls.Add(this.label3);
+            // ProgAlgoLabel
+            this.ProgAlgoLabel.Location = new System.Drawing.Point(10, 45);
+            this.ProgAlgoLabel.Name = "ProgAlgoLabel";
+            this.ProgAlgoLabel.Text = "Algorithm";
+            this.ProgAlgoLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.ProgAlgoLabel);
             // ProgAlgoTextBox
             this.ProgAlgoTextBox.Location = new System.Drawing.Point(90, 42);
             this.ProgAlgoTextBox.Name = "ProgAlgoTextBox";
@@ -349,12 +349,12 @@ namespace LPCDfu
             this.ProgAlgoBrowseButton.Text = "...";
             this.ProgAlgoBrowseButton.Click += new System.EventHandler(this.ProgAlgoBrowseButton_Click);
             this.PROG.Controls.Add(this.ProgAlgoBrowseButton);
-            // label4
-            this.label4.Location = new System.Drawing.Point(10, 75);
-            this.label4.Name = "label4";
-            this.label4.Text = "Image";
-            this.label4.AutoSize = true;
-            this.PROG.Controls.Add(this.label4);
+            // ProgFileLabel
+            this.ProgFileLabel.Location = new System.Drawing.Point(10, 75);
+            this.ProgFileLabel.Name = "ProgFileLabel";
+            this.ProgFileLabel.Text = "Image";
+            this.ProgFileLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.ProgFileLabel);
             // ProgFileTextBox
             this.ProgFileTextBox.Location = new System.Drawing.Point(90, 72);
             this.ProgFileTextBox.Name = "ProgFileTextBox";
@@ -368,36 +368,36 @@ namespace LPCDfu
             this.ProgFileBrowseButton.Text = "...";
             this.ProgFileBrowseButton.Click += new System.EventHandler(this.ProgFileBrowseButton_Click);
             this.PROG.Controls.Add(this.ProgFileBrowseButton);
-            // label5
-            this.label5.Location = new System.Drawing.Point(10, 105);
-            this.label5.Name = "label5";
-            this.label5.Text = "Address";
-            this.label5.AutoSize = true;
-            this.PROG.Controls.Add(this.label5);
+            // ProgOffsetLabel
+            this.ProgOffsetLabel.Location = new System.Drawing.Point(10, 105);
+            this.ProgOffsetLabel.Name = "ProgOffsetLabel";
+            this.ProgOffsetLabel.Text = "Address";
+            this.ProgOffsetLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.ProgOffsetLabel);
             // ProgOffsetTextBox
             this.ProgOffsetTextBox.Location = new System.Drawing.Point(90, 102);
             this.ProgOffsetTextBox.Name = "ProgOffsetTextBox";
             this.ProgOffsetTextBox.Size = new System.Drawing.Size(100, 20);
             this.ProgOffsetTextBox.TextChanged += new System.EventHandler(this.ProgOffsetTextBox_TextChanged);
             this.PROG.Controls.Add(this.ProgOffsetTextBox);
-            // label6
-            this.label6.Location = new System.Drawing.Point(205, 105);
-            this.label6.Name = "label6";
-            this.label6.Text = "Size";
-            this.label6.AutoSize = true;
-            this.PROG.Controls.Add(this.label6);
+            // ProgSizeLabel
+            this.ProgSizeLabel.Location = new System.Drawing.Point(205, 105);
+            this.ProgSizeLabel.Name = "ProgSizeLabel";
+            this.ProgSizeLabel.Text = "Size";
+            this.ProgSizeLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.ProgSizeLabel);
             // ProgSizeTextBox
             this.ProgSizeTextBox.Location = new System.Drawing.Point(240, 102);
             this.ProgSizeTextBox.Name = "ProgSizeTextBox";
             this.ProgSizeTextBox.Size = new System.Drawing.Size(100, 20);
             this.ProgSizeTextBox.TextChanged += new System.EventHandler(this.ProgSizeTextBox_TextChanged);
             this.PROG.Controls.Add(this.ProgSizeTextBox);
-            // label7
-            this.label7.Location = new System.Drawing.Point(355, 105);
-            this.label7.Name = "label7";
-            this.label7.Text = "Parameters";
-            this.label7.AutoSize = true;
-            this.PROG.Controls.Add(this.label7);
+            // ParamSizeLabel
+            this.ParamSizeLabel.Location = new System.Drawing.Point(355, 105);
+            this.ParamSizeLabel.Name = "ParamSizeLabel";
+            this.ParamSizeLabel.Text = "Parameters";
+            this.ParamSizeLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.ParamSizeLabel);
             // ParamSizeTextBox
             this.ParamSizeTextBox.Location = new System.Drawing.Point(430, 102);
             this.ParamSizeTextBox.Name = "ParamSizeTextBox";
@@ -492,12 +492,12 @@ namespace LPCDfu
             this.ProgAutoStart.AutoSize = true;
             this.ProgAutoStart.CheckedChanged += new System.EventHandler(this.ProgAutoStart_CheckedChanged);
             this.PROG.Controls.Add(this.ProgAutoStart);
-            // label8
-            this.label8.Location = new System.Drawing.Point(10, 252);
-            this.label8.Name = "label8";
-            this.label8.Text = "Erase timeout (s)";
-            this.label8.AutoSize = true;
-            this.PROG.Controls.Add(this.label8);
+            // EraseTimeoutLabel
+            this.EraseTimeoutLabel.Location = new System.Drawing.Point(10, 252);
+            this.EraseTimeoutLabel.Name = "EraseTimeoutLabel";
+            this.EraseTimeoutLabel.Text = "Erase timeout (s)";
+            this.EraseTimeoutLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.EraseTimeoutLabel);
             // to_erase_all
             this.to_erase_all.Location = new System.Drawing.Point(130, 250);
             this.to_erase_all.Name = "to_erase_all";
@@ -506,12 +506,12 @@ namespace LPCDfu
             this.to_erase_all.Value = new decimal(new int[] { 30, 0, 0, 0 });
             this.to_erase_all.ValueChanged += new System.EventHandler(this.to_erase_all_ValueChanged);
             this.PROG.Controls.Add(this.to_erase_all);
-            // label9
-            this.label9.Location = new System.Drawing.Point(220, 252);
-            this.label9.Name = "label9";
-            this.label9.Text = "Program timeout (s)";
-            this.label9.AutoSize = true;
-            this.PROG.Controls.Add(this.label9);
+            // ProgTimeoutLabel
+            this.ProgTimeoutLabel.Location = new System.Drawing.Point(220, 252);
+            this.ProgTimeoutLabel.Name = "ProgTimeoutLabel";
+            this.ProgTimeoutLabel.Text = "Program timeout (s)";
+            this.ProgTimeoutLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.ProgTimeoutLabel);
             // to_prog_all
             this.to_prog_all.Location = new System.Drawing.Point(350, 250);
             this.to_prog_all.Name = "to_prog_all";
@@ -520,12 +520,12 @@ namespace LPCDfu
             this.to_prog_all.Value = new decimal(new int[] { 30, 0, 0, 0 });
             this.to_prog_all.ValueChanged += new System.EventHandler(this.to_prog_all_ValueChanged);
             this.PROG.Controls.Add(this.to_prog_all);
-            // label10
-            this.label10.Location = new System.Drawing.Point(10, 282);
-            this.label10.Name = "label10";
-            this.label10.Text = "Read timeout (s)";
-            this.label10.AutoSize = true;
-            this.PROG.Controls.Add(this.label10);
+            // ReadTimeoutLabel
+            this.ReadTimeoutLabel.Location = new System.Drawing.Point(10, 282);
+            this.ReadTimeoutLabel.Name = "ReadTimeoutLabel";
+            this.ReadTimeoutLabel.Text = "Read timeout (s)";
+            this.ReadTimeoutLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.ReadTimeoutLabel);
             // to_read_all
             this.to_read_all.Location = new System.Drawing.Point(130, 280);
             this.to_read_all.Name = "to_read_all";
@@ -534,12 +534,12 @@ namespace LPCDfu
             this.to_read_all.Value = new decimal(new int[] { 30, 0, 0, 0 });
             this.to_read_all.ValueChanged += new System.EventHandler(this.to_read_all_ValueChanged);
             this.PROG.Controls.Add(this.to_read_all);
-            // label11
-            this.label11.Location = new System.Drawing.Point(220, 282);
-            this.label11.Name = "label11";
-            this.label11.Text = "Stage 2 timeout (s)";
-            this.label11.AutoSize = true;
-            this.PROG.Controls.Add(this.label11);
+            // Stage2TimeoutLabel
+            this.Stage2TimeoutLabel.Location = new System.Drawing.Point(220, 282);
+            this.Stage2TimeoutLabel.Name = "Stage2TimeoutLabel";
+            this.Stage2TimeoutLabel.Text = "Stage 2 timeout (s)";
+            this.Stage2TimeoutLabel.AutoSize = true;
+            this.PROG.Controls.Add(this.Stage2TimeoutLabel);
             // to_stage2num
             this.to_stage2num.Location = new System.Drawing.Point(350, 280);
             this.to_stage2num.Name = "to_stage2num";
@@ -940,29 +940,29 @@ namespace LPCDfu
         private System.Windows.Forms.TabPage HDR;
         private System.Windows.Forms.TabPage PROG;
         private System.Windows.Forms.TabPage SETTINGS;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label RAWfileLabel;
         private System.Windows.Forms.TextBox RAWfileTextBox;
         private System.Windows.Forms.Button RAWfileBrowseButton;
         private System.Windows.Forms.CheckBox RAWAutoGenHeaderCheckBox;
         private System.Windows.Forms.CheckBox RAWAutoVerifyCheckBox;
         private System.Windows.Forms.CheckBox RAWAutoDFUBootCheckBox;
         private System.Windows.Forms.Button GenBinFileHeaderbutton;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label ProgStepLabel;
         private System.Windows.Forms.NumericUpDown ProgStepUpDown;
         private System.Windows.Forms.Button ProgAddStepButton;
         private System.Windows.Forms.Button ProgClearSteps;
         private System.Windows.Forms.CheckBox checkBoxReadState;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label ProgAlgoLabel;
         private System.Windows.Forms.TextBox ProgAlgoTextBox;
         private System.Windows.Forms.Button ProgAlgoBrowseButton;
-        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label ProgFileLabel;
         private System.Windows.Forms.TextBox ProgFileTextBox;
         private System.Windows.Forms.Button ProgFileBrowseButton;
-        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Label ProgOffsetLabel;
         private System.Windows.Forms.TextBox ProgOffsetTextBox;
-        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.Label ProgSizeLabel;
         private System.Windows.Forms.TextBox ProgSizeTextBox;
-        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label ParamSizeLabel;
         private System.Windows.Forms.TextBox ParamSizeTextBox;
         private System.Windows.Forms.GroupBox ProgEraseGroupBox;
         private System.Windows.Forms.RadioButton progNoEraseRadio;
@@ -977,13 +977,13 @@ namespace LPCDfu
         private System.Windows.Forms.CheckBox verifyCheckbox;
         private System.Windows.Forms.CheckBox ProgHoldOnResetCheckbox;
         private System.Windows.Forms.CheckBox ProgAutoStart;
-        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.Label EraseTimeoutLabel;
         private System.Windows.Forms.NumericUpDown to_erase_all;
-        private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.Label ProgTimeoutLabel;
         private System.Windows.Forms.NumericUpDown to_prog_all;
-        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.Label ReadTimeoutLabel;
         private System.Windows.Forms.NumericUpDown to_read_all;
-        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.Label Stage2TimeoutLabel;
         private System.Windows.Forms.NumericUpDown to_stage2num;
         private System.Windows.Forms.CheckBox otpFeatureEnableCheckbox;
         private System.Windows.Forms.CheckBox simOTPCheckbox;
